@@ -1,0 +1,48 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+/// <summary>
+/// Follows the pointer with the dragged item's image between the drag and drop events.
+/// </summary>
+public class HudDraggedItem : MonoBehaviour, ISceneEventHandler
+{
+  public GameObject Root;
+  public Image Image;
+
+  private GameItem Item;
+
+  public void HandleEvent(SceneEvent theEvent)
+  {
+    switch (theEvent.Key)
+    {
+      case "_inventory_item_drag_":
+        Item = (GameItem) theEvent.EventData;
+        Image.sprite = Item.Sprite;
+        Root.SetActive(true);
+        break;
+      case "_inventory_item_drop_":
+        Root.SetActive(false);
+        Item = null;
+        break;
+    } 
+  }
+
+  void Awake()
+  {
+    Root.SetActive(false);
+  }
+  
+  void Start()
+  {
+    MainSceneHandler.Instance.AddEventHandler(this);
+  }
+
+  void Update()
+  {
+    if (Root.activeSelf)
+    {
+      Root.GetComponent<RectTransform>().position = Input.mousePosition;
+    }
+  }
+}

@@ -1,0 +1,53 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Pointer = Util.Pointer;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// Clicking the platform plays its cutscene; as an action it shows or hides the teleport panel and
+/// finishes at once.
+/// </summary>
+public class Sc001PlatformBehaviour : MonoBehaviour, IActionParametered, IPointerClickHandler
+{
+    public Sc001TeletransportPanelBehaviour Panel;
+
+    public enum PlatformAction
+    {
+        SHOW,
+        HIDE
+    }
+
+    public void OnPointerClick(PointerEventData eventData)
+    {
+        MainSceneHandler.Instance.PlayCutscene("csc_001_008");
+    }
+
+    public void DoIt(object sender, object data, Action<IEnumerable<ActionParametered>, bool> onFinish)
+    {
+        // Data must be the boxed int of a PlatformAction; other values do nothing but still
+        // finish.
+        PlatformAction platformAction = (PlatformAction)((int)data);
+
+        switch (platformAction)
+        {
+            case PlatformAction.SHOW:
+                Panel.Show();
+                break;
+
+            case PlatformAction.HIDE:
+                Panel.Hide();
+                break;
+        }
+
+        if (null != onFinish)
+        {
+            onFinish(null, false);
+        }
+    }
+
+    public void StopAction()
+    {
+    }
+}

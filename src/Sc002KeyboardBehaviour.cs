@@ -1,0 +1,41 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+public class Sc002KeyboardBehaviour : MonoBehaviour
+{
+    /// <summary>
+    /// Key characters are handed out in child order; surplus keys or characters stay unassigned.
+    /// </summary>
+    private static string KEY_VALUES = "1234567890QWERTYUIOPASDFGHJKLZXCVBNM";
+
+    public Sc002InputBehaviour Input;
+
+    public void Add(string value)
+    {
+        this.Input.Add(value);
+    }
+
+    public void Delete()
+    {
+        this.Input.Delete();
+    }
+
+    private void Awake()
+    {
+        using (CharEnumerator it = KEY_VALUES.GetEnumerator())
+        {
+            IEnumerator it2 = this.GetComponentsInChildren<Sc002KeyBehaviour>().GetEnumerator();
+            while (it.MoveNext())
+            {
+                // Stops when keys run out, leaving later characters without a key.
+                if (!it2.MoveNext())
+                {
+                    break;
+                }
+                Sc002KeyBehaviour k = it2.Current as Sc002KeyBehaviour;
+                k.Init(this, it.Current);
+            }
+        }
+    }
+}

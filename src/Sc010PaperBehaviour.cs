@@ -1,0 +1,84 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public class Sc010PaperBehaviour : MonoBehaviour, IPointerClickHandler, IActionParametered {
+	[SerializeField] Animator animator;
+	
+
+	public enum ACTIONN_KEY {
+		Fall,
+		Pick
+	};
+
+	enum AnimantionsKeys {
+		paper_falls
+	}
+
+	public void OnPointerClick (PointerEventData eventData)
+	{
+		if(MainSceneHandler.Instance.AchievementIsDone(11))
+		{
+			MainSceneHandler.Instance.PlayCutscene("csc_010_004");
+		}
+		else
+		{
+			MainSceneHandler.Instance.PlayCutscene("csc_010_003");
+		}
+		
+	}
+
+	public void DoIt (object sender, object data, Action<IEnumerable<ActionParametered>, bool> onFinish)
+	{
+		// Unboxing throws unless data is an ACTIONN_KEY.
+		ACTIONN_KEY action_param = (ACTIONN_KEY) data;
+
+		switch(action_param)
+		{
+			case ACTIONN_KEY.Fall:
+			animator.Play(AnimantionsKeys.paper_falls.ToString(), 0, 0);
+			MainSceneHandler.Instance.AchievementSetDone(11);
+			break;
+
+			case ACTIONN_KEY.Pick:
+			gameObject.SetActive(false);
+			MainSceneHandler.Instance.Persistent.Add(BabelConsts.ITEM.PAPER_WET);
+			MainSceneHandler.Instance.AchievementSetDone(12);
+			break;
+		}
+	}
+
+	public void StopAction ()
+	{
+		
+	}
+
+
+	// Use this for initialization
+	void Awake () {
+		animator = GetComponent<Animator>();
+	}
+	
+	void Start()
+	{
+		// Picked is checked before fallen, since picking comes after falling and a picked paper
+		// must stay hidden.
+		if(MainSceneHandler.Instance.AchievementIsDone(12))
+		{
+			gameObject.SetActive(false);
+		}
+		else if(MainSceneHandler.Instance.AchievementIsDone(11))
+		{
+			// Jumps straight to the end of the fall, so a reloaded scene shows the paper already
+			// down instead of replaying it.
+			animator.Play(AnimantionsKeys.paper_falls.ToString(), 0, float.PositiveInfinity);
+		}
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}

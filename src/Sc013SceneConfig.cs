@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class Sc013SceneConfig : SceneConfig {
+
+    public Sc013Traveller Traveller;
+
+	/// <summary>
+	/// Plays the journey as soon as the scene starts.
+	/// </summary>
+	private new void Start(){
+        MainSceneHandler.Instance.PlayCutscene(Sc013CutScenes.CUTSCENE001, null);
+	}
+}
