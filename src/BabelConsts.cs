@@ -61,6 +61,12 @@ public class BabelConsts
         SC012_DELIVERED06,
         METAL_BAR_GOT                              = 38,
         FALSE_WALL_REMOVED                         = 39,
+        INVENTORY_ITEM_5                           = SC004_DRAWER01,
+        INVENTORY_ITEM_6                           = SC004_DRAWER02,
+        INVENTORY_ITEM_8                           = SC004_TRASHCAN,
+        INVENTORY_ITEM_9                           = SC005_SCORED,
+        CALL_FIRST_IS_DONE                         = SC004_FIRST_CALL,
+        GET_FIRST_CALL                             = SC001_COMPLETE,
     }
 
     public enum CHARACTERS

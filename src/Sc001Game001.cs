@@ -137,7 +137,7 @@ public class Sc001Game001 : ISceneEventHandler
     private void DoOnIncorrect()
     {
         MainSceneHandler.Instance.Chat.SetExpression(ChatExpressions.Angry, ChatTextData.ChatTextHAligh.RIGHT);
-        MainSceneHandler.Instance.Chat.Say(ChatTextData.NewAsSourceLanguage(WRONG_RESPONSE, horizontalAlign: ChatTextData.ChatTextHAligh.RIGHT));
+        MainSceneHandler.Instance.Chat.Say(ChatTextData.NewAsSourceLanguage(WRONG_RESPONSE, hAlign: ChatTextData.ChatTextHAligh.RIGHT));
     }
 
     public void Load(string data)

@@ -88,7 +88,7 @@ public class Sc001Game002 : ISceneEventHandler
     private void DoOnIncorrect()
     {
         MainSceneHandler.Instance.Chat.SetExpression(ChatExpressions.Angry, ChatTextData.ChatTextHAligh.RIGHT);
-        MainSceneHandler.Instance.Chat.Say(ChatTextData.NewAsSourceLanguage(WRONG_RESPONSE, horizontalAlign: ChatTextData.ChatTextHAligh.RIGHT));
+        MainSceneHandler.Instance.Chat.Say(ChatTextData.NewAsSourceLanguage(WRONG_RESPONSE, hAlign: ChatTextData.ChatTextHAligh.RIGHT));
     }
 
     public void Load(string data)
@@ -119,7 +119,7 @@ public class Sc001Game002 : ISceneEventHandler
         // null, stays in place.
         if (question != null)
         {
-            questionText = ChatTextData.NewAsSourceLanguage(question, horizontalAlign: ChatTextData.ChatTextHAligh.LEFT);
+            questionText = ChatTextData.NewAsSourceLanguage(question, hAlign: ChatTextData.ChatTextHAligh.LEFT);
         }
     }
 }

@@ -1,4 +1,4 @@
-using BabelConsts;
+using static BabelConsts;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using UnityEngine;

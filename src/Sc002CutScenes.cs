@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Pointer = Util.Pointer;
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using Pointer = Util.Pointer;
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,4 @@
-using BabelConsts;
+using static BabelConsts;
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,4 @@
-using BabelConsts;
+using static BabelConsts;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -2,7 +2,7 @@ using System;
 using System.Text.RegularExpressions;
 using System.Collections.Generic;
 using UnityEngine;
-using BabelConsts;
+using static BabelConsts;
 
 public class Sc008Game001: ISceneEventHandler, IActionParametered {
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using BabelConsts;
+using static BabelConsts;
 
 public class Sc008PileBehaviour: MonoBehaviour, ISceneEventHandler, IActionParametered, IPointerClickHandler {
 

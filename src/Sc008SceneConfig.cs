@@ -10,7 +10,12 @@ public class Sc008SceneConfig : SceneConfig {
 	public enum ACTIONN_KEY {
 		GAME1,
 		GAME_KICK,
-		GAME_ROBOT_CHAT
+		GAME_ROBOT_CHAT,
+		REPORT26 = 26,
+		REPORT28 = 28,
+		REPORT29 = 29,
+		REPORT30 = 30,
+		REPORT31 = 31
 	}
 	#endregion
 	#region fields

@@ -1,5 +1,9 @@
 using UnityEngine;
 
+public interface Sc009ITokenEventListener {
+	void HandleEvent( Sc009TokeEventData eventData );
+}
+
 /// <summary>
 /// Empty component with no behaviour.
 /// </summary>

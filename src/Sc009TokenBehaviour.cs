@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
-using Unity.Linq;
 
 public enum Sc009TokeEventType {
 	PLACED

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using Unity.Linq;
 
 /// <summary>
 /// Notice board: pairs child items with the interviewee list in order.

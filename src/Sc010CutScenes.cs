@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using SC010 = Sc010SceneConfig;
-using SC010_KEY = Sc010SceneConfig.ACTIONN_KEY;
 
 /// <summary>
 /// Cutscene table for scene 10; builders read scene objects when called, not when registered.

@@ -1,5 +1,13 @@
 using UnityEngine;
 
+public enum Sc011TokeEventType {
+	PLACED
+}
+
+public interface Sc011ITokenEventListener {
+	void HandleEvent(Sc011TokeEventData eventData);
+}
+
 /// <summary>
 /// Empty MonoBehaviour.
 /// </summary>

@@ -77,9 +77,9 @@ public class Sc012BoardBehaviour : MonoBehaviour
 
     public BabelConsts.ITEM GetPackageItem(int packageId)
     {
-        // Package ids start at 1 and map onto consecutive items from MAILING_PACKAGE_01; id 3
-        // gives MAILING_PACKAGE_01 + 2.
-        return (BabelConsts.ITEM)(((int)BabelConsts.ITEM.MAILING_PACKAGE_01) + packageId - 1);
+        // Package ids start at 1 and map onto consecutive items from MAIL_PACKAGE_1; id 3
+        // gives MAIL_PACKAGE_1 + 2.
+        return (BabelConsts.ITEM)(((int)BabelConsts.ITEM.MAIL_PACKAGE_1) + packageId - 1);
     }
 
     #region Private methods

@@ -1,0 +1,8 @@
+public enum ChatExpressions
+{
+    Neutral,
+    Happy,
+    Sad,
+    Angry,
+    Surprised
+}

@@ -1,0 +1,5 @@
+public interface IGameObjectToggler
+{
+    void Show();
+    void Hide();
+}
