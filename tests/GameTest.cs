@@ -1,0 +1,83 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts from a clean engine with its saves in a temporary file, runs frames of a fixed
+/// length, and fails when game code threw or logged an error on the way.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    public const float Dt = 1f / 30f;
+
+    protected readonly List<string> Errors = new List<string>();
+    protected readonly List<string> Logs = new List<string>();
+    private readonly string prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
+
+    protected GameTest()
+    {
+        Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS_PATH", prefs);
+        EngineHost.Reset();
+        Application.logMessageReceived += OnLog;
+    }
+
+    public virtual void Dispose()
+    {
+        Application.logMessageReceived -= OnLog;
+        File.Delete(prefs);
+        Assert.Empty(Errors);
+    }
+
+    private void OnLog(string condition, string stackTrace, LogType type)
+    {
+        Logs.Add(condition);
+        if (LogType.Error == type || LogType.Exception == type)
+            Errors.Add(condition + Environment.NewLine + stackTrace);
+    }
+
+    protected static MainSceneHandler Handler { get { return MainSceneHandler.Instance; } }
+
+    protected static ChatFrameBehaviour Chat { get { return MainSceneHandler.Instance.Chat; } }
+
+    protected static void Frames(int count = 1)
+    {
+        EngineHost.Run(count, Dt);
+    }
+
+    protected static void Load(string scene, Action build)
+    {
+        EngineHost.RegisterScene(scene, build);
+        EngineHost.LoadScene(scene);
+        Frames();
+    }
+
+    /// <summary>
+    /// What a player reads in the chat frame now, one entry per text.
+    /// </summary>
+    protected static List<string> Page()
+    {
+        return SceneKit.Page(Chat);
+    }
+
+    /// <summary>
+    /// Presses the chat's Next button and lets the frames run until the next step shows.
+    /// </summary>
+    protected static void Next(int frames = 3)
+    {
+        Chat.Next();
+        Frames(frames);
+    }
+
+    protected static void Click(Component target, Vector2 position = default(Vector2))
+    {
+        var data = new PointerEventData { position = position, enterEventCamera = Camera.main };
+        foreach (var handler in target.GetComponentsInChildren<IPointerClickHandler>())
+            if (((Component)handler).gameObject == target.gameObject)
+                handler.OnPointerClick(data);
+    }
+}
