@@ -180,6 +180,7 @@ public class MainSceneHandler : MonoBehaviour, IActionParametered
         else
         {
             currentCutscene = null;
+            currentCutsceneStoppable = true;
         }
     }
 

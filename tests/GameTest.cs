@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
@@ -71,6 +72,51 @@ public abstract class GameTest : IDisposable
     {
         Chat.Next();
         Frames(frames);
+    }
+
+    /// <summary>
+    /// Runs frames until the condition holds; fails when it still doesn't after maxFrames.
+    /// </summary>
+    protected static void RunUntil(Func<bool> done, int maxFrames = 900)
+    {
+        for (int frame = 0; maxFrames > frame && !done(); ++frame)
+            Frames();
+        Assert.True(done(), "still not done after " + maxFrames + " frames");
+    }
+
+    /// <summary>
+    /// Clicks the chat text that reads exactly this, as a player picks an answer.
+    /// </summary>
+    protected static void Pick(string text, int frames = 3)
+    {
+        Click(Chat.TextRoot.GetComponentsInChildren<ChatTextBehaviour>().First(choice => text == choice.TextLocalized.Text.text));
+        Frames(frames);
+    }
+
+    protected static Vector2 ToScreen(Vector3 world)
+    {
+        var camera = Camera.main;
+        var scale = camera.pixelHeight / (2 * camera.orthographicSize);
+        return new Vector2((world.x - camera.transform.position.x) * scale + camera.pixelWidth / 2f,
+            (world.y - camera.transform.position.y) * scale + camera.pixelHeight / 2f);
+    }
+
+    /// <summary>
+    /// Opens the inventory when it is closed and drags the item's cell past the threshold onto that
+    /// world position, where the drop names the tagged collider under it.
+    /// </summary>
+    protected static void DropItem(BabelConsts.ITEM item, Vector3 world)
+    {
+        var button = UnityEngine.Object.FindObjectOfType<BtnInventoryBehaviour>();
+        if (!button.Inventory.IsShown)
+            Click(button);
+        var cell = button.Inventory.InventoryParent.GetComponentsInChildren<HudInventoryItemBehaviour>().First(c => item == c.Item.Id);
+        var data = new PointerEventData { position = ToScreen(world), delta = new Vector2(0, 100), dragging = true, enterEventCamera = Camera.main };
+        cell.OnBeginDrag(data);
+        cell.OnDrag(data);
+        Frames();
+        cell.OnEndDrag(data);
+        Frames();
     }
 
     protected static void Click(Component target, Vector2 position = default(Vector2))
