@@ -20,7 +20,6 @@ public class Sc014Game001 : ISceneEventHandler
 
 	public void Play()
     {
-        // Load appends to texts, so calling Play twice duplicates the answers.
         this.Load(this.QuestionAnswer.text);
         Sc014SceneConfig sceneConfig = (Sc014SceneConfig) MainSceneHandler.Instance.SceneConfig;
 		MainSceneHandler.Instance.Chat.Show (new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, BabelConsts.CHARACTERS.Receptionist, false, true, true));
@@ -63,6 +62,7 @@ public class Sc014Game001 : ISceneEventHandler
 
 	public void Load(string data)
 	{
+		this.texts.Clear();
 		// Line endings are normalized, and empty lines are dropped, so blank lines do not shift
 		// the counter.
 		data = Regex.Replace(data, @"\r?\n", "\n");
