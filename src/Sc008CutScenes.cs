@@ -179,10 +179,10 @@ public class Sc008CutScenes : CutsceneBehaviour
 	Cutscene GetCutscene007 (object data)
 	{
 		List<ActionParametered> actionList = new List<ActionParametered> ();
-		// Data must be a ready-made ActionParametered; it runs first, then the first game starts
-		// again.
+		// Data must be a ready-made ActionParametered; it runs first, then the quiz goes on
+		// (Sc008Game001.DoIt).
 		actionList.Add ((ActionParametered)data);
-		actionList.Add (new ActionParametered (this, MainSceneHandler.Instance.SceneConfig, Sc008SceneConfig.ACTIONN_KEY.GAME1));
+		actionList.Add (new ActionParametered (this, Game1, null));
 		return new Cutscene (CUTSCENE007, actionList);
 	}
 

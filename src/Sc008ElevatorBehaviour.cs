@@ -66,6 +66,7 @@ public class Sc008ElevatorBehaviour : MonoBehaviour,
 		
 		switch(key){
 		case ACTIONS_KEY.OPEN:
+			isOpen = true;
 			animator.Play(ANIMATION_OPEN);
 			// Kept until the open animation's finish event arrives in HandleEvent, which then
 			// reports completion.
@@ -75,6 +76,7 @@ public class Sc008ElevatorBehaviour : MonoBehaviour,
 			Application.LoadLevel(PuzzleLevel);
 			break;
 		case ACTIONS_KEY.CLOSE:
+			isOpen = false;
 			animator.Play(ANIMATION_CLOSE);
 			// Close reports completion at once, without waiting for the animation.
 			if(onFinish != null){
@@ -103,6 +105,7 @@ public class Sc008ElevatorBehaviour : MonoBehaviour,
 			DropEventParameters eventData = (DropEventParameters)theEvent.EventData;
 			bool hasDropPuzzleOnElevator =
 				BabelConsts.ITEM.PUZZLE_FIXED == eventData.ItemDropped.Id &&
+				null != eventData.ItemDroppedOn &&
 				BabelConsts.ITEM.BAZAAR_ELEVATOR == eventData.ItemDroppedOn.Id;
 			
 			if(hasDropPuzzleOnElevator){
