@@ -200,6 +200,7 @@ public class Sc010Game1 : MonoBehaviour, ISceneEventHandler, IActionParametered
         } else if (0 < RetrievedDataExpected && RetrievedDataCount >= RetrievedDataExpected)
         {
             MainSceneHandler.Instance.AchievementSetDone(ACHIEVEMENT);
+            this.Quit();
             MainSceneHandler.Instance.PlayCutscene(Sc010CutScenes.CUTSCENE007);
         }
         else if (0 >= QuetionsMax || QuetionsMax >= QuestionsCount)

@@ -48,6 +48,7 @@ public class Sc010PaperBehaviour : MonoBehaviour, IPointerClickHandler, IActionP
 			MainSceneHandler.Instance.AchievementSetDone(12);
 			break;
 		}
+		if (null != onFinish) onFinish(null, false);
 	}
 
 	public void StopAction ()

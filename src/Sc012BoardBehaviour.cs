@@ -41,14 +41,12 @@ public class Sc012BoardBehaviour : MonoBehaviour
 
     public void DragEnded(Sc012MailingPackageBehaviour package, PointerEventData eventData)
     {
-        // Captured before Hide, since OnDrop checks it after the item is hidden.
-        WasDragged = IsDragging;
         DraggedItem.Hide();
     }
 
     public void OnDrop(Sc012MailingReceiverBehaviour receiver, PointerEventData eventData)
     {
-        if (WasDragged && false == receiver.Delivered)
+        if (IsDragging && false == receiver.Delivered)
         {
             bool delivered = false;
             // A receiver that expects no package gets -1, which no package id matches.
@@ -90,7 +88,6 @@ public class Sc012BoardBehaviour : MonoBehaviour
 
     private HashSet<int> Received;
     private int Fails;
-    private bool WasDragged;
 
     private void Start()
     {

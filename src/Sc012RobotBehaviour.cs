@@ -64,6 +64,7 @@ public class Sc012RobotBehaviour : MonoBehaviour, ISceneEventHandler, IActionPar
 			break;
 		case ACTION_KEYS.Serve:
 			Animator.Play (ANIMATION_SERVE, 0, 0f);
+			MainSceneHandler.Instance.AddEventHandler (this);
 			finishNow = false;
 			break;
 		default:
