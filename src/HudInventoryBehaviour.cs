@@ -61,7 +61,8 @@ public class HudInventoryBehaviour : MonoBehaviour
   }
 
   /// <summary>
-  /// Rebuilds only when open, so click handlers that change the inventory are reflected at once.
+  /// Rebuilds only when open; ItemsEventHandler calls it once an item click was handled, so a
+  /// change made by the click shows at once.
   /// </summary>
   public void Refresh()
   {

@@ -8,7 +8,7 @@ public class HudInventoryItemBehaviour : MonoBehaviour, IPointerClickHandler, ID
 
   public Vector2 VerticalDragThreshold = new Vector2(50, 50);
 
-  private HudInventoryBehaviour inventory;
+  internal HudInventoryBehaviour inventory;
 
   private Vector3 dragWoldPositionLast;
   private Vector2 dragAccumulated;
@@ -36,7 +36,6 @@ public class HudInventoryItemBehaviour : MonoBehaviour, IPointerClickHandler, ID
     if (!eventData.dragging)
     {
       MainSceneHandler.Instance.RaiseEvent(new SceneEvent("_inventory_item_click_", Item, sender: this));
-      inventory.Refresh();
     }
   }
   

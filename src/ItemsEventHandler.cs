@@ -54,13 +54,13 @@ public class ItemsEventHandler : ISceneEventHandler
         handler = OnClickItemDefault;
       }
       handler(inventoryItem);
+      inventoryItem.inventory.Refresh();
     }
   }
 
   void OnClickCluesAndClip(HudInventoryItemBehaviour inventoryItem)
   {
-    // Splits the combined item into its two parts; the inventory is redrawn by the click handler
-    // afterwards.
+    // Splits the combined item into its two parts; HandleEvent then redraws the open inventory.
     sceneHandler.Persistent.Remove(BabelConsts.ITEM.TELETRANSPORT_CLUE_AND_CLIP);
     sceneHandler.Persistent.Add(BabelConsts.ITEM.CLIP);
     sceneHandler.Persistent.Add(BabelConsts.ITEM.TELETRANSPORT_CLUE);
