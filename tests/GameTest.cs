@@ -119,6 +119,20 @@ public abstract class GameTest : IDisposable
         Frames();
     }
 
+    /// <summary>
+    /// The reception's intro monologue as the language files give it, read page by page with Next
+    /// until the chat closes.
+    /// </summary>
+    protected static void ReadIntroMonologue()
+    {
+        foreach (var page in new[] { "这是哪里？ (Zhè shì nǎ lǐ?)", "我在等谁？ (Wǒ zài děng shéi?)", "我去问一问。 (Wǒ qù wèn yī wèn.)" })
+        {
+            Assert.Equal(new[] { page }, Page());
+            Next();
+        }
+        Assert.Empty(Page());
+    }
+
     protected static void Click(Component target, Vector2 position = default(Vector2))
     {
         var data = new PointerEventData { position = position, enterEventCamera = Camera.main };

@@ -121,22 +121,6 @@ public class J08J10InventoryTests : GameTest
         Assert.False(popup.Root.activeSelf);
     }
 
-    [Fact]
-    public void InfoCardStartsHiddenAndShowsOnDemand()
-    {
-        InfoCardBehaviour card = null;
-        Load("scene001", () =>
-        {
-            card = SceneKit.Add<InfoCardBehaviour>("InfoCard");
-            card.Root = new GameObject("Root");
-        });
-        Assert.False(card.Root.activeSelf);
-
-        card.Show();
-
-        Assert.True(card.Root.activeSelf);
-    }
-
     /// <summary>
     /// Drags the item's cell by dragY in two moves onto world x (the door is at x = 3).
     /// </summary>

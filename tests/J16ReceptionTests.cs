@@ -15,13 +15,7 @@ public class J16ReceptionTests : GameTest
         Reception();
         Frames(2);
 
-        Assert.Equal(new[] { "这是哪里？ (Zhè shì nǎ lǐ?)" }, Page());
-        Next();
-        Assert.Equal(new[] { "我在等谁？ (Wǒ zài děng shéi?)" }, Page());
-        Next();
-        Assert.Equal(new[] { "我去问一问。 (Wǒ qù wèn yī wèn.)" }, Page());
-        Next();
-        Assert.Empty(Page());
+        ReadIntroMonologue();
         Assert.True(Handler.AchievementIsDone(20));
 
         Load("scene001", Build);

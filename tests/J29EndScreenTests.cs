@@ -17,13 +17,7 @@ public class J29EndScreenTests : GameTest
         });
         Frames(2);
 
-        Assert.Equal(new[] { "这是哪里？ (Zhè shì nǎ lǐ?)" }, Page());
-        Next();
-        Assert.Equal(new[] { "我在等谁？ (Wǒ zài děng shéi?)" }, Page());
-        Next();
-        Assert.Equal(new[] { "我去问一问。 (Wǒ qù wèn yī wèn.)" }, Page());
-        Next();
-        Assert.Empty(Page());
+        ReadIntroMonologue();
         Assert.True(Handler.AchievementIsDone(20));
         Assert.False(end.Root.activeSelf);
         Assert.True(end.RootOff.activeSelf);
