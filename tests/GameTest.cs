@@ -120,6 +120,16 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>
+    /// A scene object of its own, standing at x on the floor's line.
+    /// </summary>
+    protected static T Place<T>(string name, float x) where T : Component
+    {
+        var component = SceneKit.Add<T>(name);
+        component.transform.position = new Vector3(x, 0, 0);
+        return component;
+    }
+
+    /// <summary>
     /// The reception's intro monologue as the language files give it, read page by page with Next
     /// until the chat closes.
     /// </summary>

@@ -9,13 +9,6 @@ public class J19OfficeTests : GameTest
     private GameObject gown;
     private Sc015EndScreen endScreen;
 
-    private T At<T>(string name, float x) where T : Component
-    {
-        var component = SceneKit.Add<T>(name);
-        component.transform.position = new Vector3(x, 0, 0);
-        return component;
-    }
-
     private void LoadOffice(string savedGlobal = "0", string savedScene = "0")
     {
         PlayerPrefs.SetString("babels_0_achievement", savedGlobal);
@@ -25,13 +18,13 @@ public class J19OfficeTests : GameTest
             config = SceneKit.Scene<Sc004SceneConfig>(4, null, typeof(Sc004CutScenes));
             config.MainCharacter = SceneKit.Walker(config).gameObject.AddComponent<Sc004MainCharacterBehaviour>();
             config.Florence = SceneKit.Add<Sc004FlorenceBehaviour>("Florence");
-            config.Drawer01 = At<Sc004Drawer01Behaviour>("Drawer01", 1);
-            config.Drawer02 = At<Sc004Drawer02Behaviour>("Drawer02", 2);
-            config.DrawerBack = At<Sc004DrawerBackBehaviour>("DrawerBack", 3);
+            config.Drawer01 = Place<Sc004Drawer01Behaviour>("Drawer01", 1);
+            config.Drawer02 = Place<Sc004Drawer02Behaviour>("Drawer02", 2);
+            config.DrawerBack = Place<Sc004DrawerBackBehaviour>("DrawerBack", 3);
             config.DrawerBack.NextLevel = "scene005";
-            config.TrashCan = At<Sc004TrashBehaviour>("Trash", -1);
+            config.TrashCan = Place<Sc004TrashBehaviour>("Trash", -1);
             gown = config.TrashCan.Gown = new GameObject("Gown");
-            config.DoorLeft = At<Sc004DoorLeftBehaviour>("DoorLeft", -2);
+            config.DoorLeft = Place<Sc004DoorLeftBehaviour>("DoorLeft", -2);
             endScreen = config.DoorLeft.EndScreen = SceneKit.Add<Sc015EndScreen>("EndScreen");
             endScreen.Root = new GameObject("EndRoot");
             endScreen.RootOff = new GameObject("EndRootOff");

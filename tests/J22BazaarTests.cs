@@ -43,13 +43,6 @@ public class J22BazaarTests : GameTest
         });
     }
 
-    private static T Place<T>(string name, float x) where T : Component
-    {
-        var placed = SceneKit.Add<T>(name);
-        placed.transform.position = new Vector3(x, 0, 0);
-        return placed;
-    }
-
     private static Animator Clip(GameObject owner, string clip)
     {
         var animator = owner.GetComponent<Animator>();

@@ -145,11 +145,4 @@ public class J24MeetingRoomTests : GameTest
             }).ToArray();
         });
     }
-
-    private static T Place<T>(string name, float x) where T : Component
-    {
-        var component = SceneKit.Add<T>(name);
-        component.transform.position = new Vector3(x, 0, 0);
-        return component;
-    }
 }
