@@ -2,8 +2,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 
 /// <summary>
-/// One chat bubble. A click raises the text event with its ChatTextData, whether it is
-/// interactable or not.
+/// One chat bubble. A click on an interactable one raises the text event with its ChatTextData.
 /// </summary>
 public class ChatTextBehaviour : MonoBehaviour, IPointerClickHandler
 {
@@ -30,7 +29,7 @@ public class ChatTextBehaviour : MonoBehaviour, IPointerClickHandler
 
     public void OnPointerClick(PointerEventData eventData)
     {
-        if (null != Data)
+        if (Interactable && null != Data)
             MainSceneHandler.Instance.RaiseEvent(new SceneEvent(BabelConsts.EVENT_TEXT, Data, this));
     }
 }

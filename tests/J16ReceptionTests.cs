@@ -120,6 +120,10 @@ public class J16ReceptionTests : GameTest
         var config = Reception(Intro | Talked);
         Click(config.Receptionist);
         RunUntil(() => Page().Contains("01_G3_Q1"));
+        var shown = Page();
+        Pick("01_G3_Q1");
+        Assert.Equal(shown, Page());
+        Assert.Equal(1f, Chat.SpeakerR.Reputation.Progress);
 
         for (int wrong = 1; config.Game3AllowedIncorrect > wrong; ++wrong)
         {
