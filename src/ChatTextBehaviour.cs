@@ -2,7 +2,8 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 
 /// <summary>
-/// One chat bubble. A click on an interactable one raises the text event with its ChatTextData.
+/// One chat bubble. A click raises the text event with its ChatTextData, whether it is
+/// interactable or not.
 /// </summary>
 public class ChatTextBehaviour : MonoBehaviour, IPointerClickHandler
 {
@@ -29,7 +30,7 @@ public class ChatTextBehaviour : MonoBehaviour, IPointerClickHandler
 
     public void OnPointerClick(PointerEventData eventData)
     {
-        if (Interactable && null != Data)
+        if (null != Data)
             MainSceneHandler.Instance.RaiseEvent(new SceneEvent(BabelConsts.EVENT_TEXT, Data, this));
     }
 }

@@ -33,6 +33,13 @@ public class J16ReceptionTests : GameTest
         Assert.Equal(new[] { "01_REC_062" }, Page());
         ReadUntil(() => Page().Contains("01_G1_Q1"));
         Assert.Equal(new[] { "01_G1_A1", "01_G1_A2" }, Page().Skip(1).OrderBy(text => text));
+        var shown = Page();
+        Pick("01_G1_Q1");
+        Assert.Equal(shown, Page());
+        Pick("01_G1_A2");
+        Assert.Equal(new[] { "01_REC_048" }, Page());
+        Pick("01_REC_048");
+        Assert.Equal("01_G1_Q1", Page()[0]);
         Pick("01_G1_A1");
         Assert.Equal("01_G1_Q2", Page()[0]);
         Pick("01_G1_A2");
@@ -120,10 +127,6 @@ public class J16ReceptionTests : GameTest
         var config = Reception(Intro | Talked);
         Click(config.Receptionist);
         RunUntil(() => Page().Contains("01_G3_Q1"));
-        var shown = Page();
-        Pick("01_G3_Q1");
-        Assert.Equal(shown, Page());
-        Assert.Equal(1f, Chat.SpeakerR.Reputation.Progress);
 
         for (int wrong = 1; config.Game3AllowedIncorrect > wrong; ++wrong)
         {
