@@ -94,10 +94,13 @@ public class BabelsPersistent : ISceneEventHandler, IActionParametered
 
                 case PersistentParameters.PersistentAction.AddAndWait:
                 {
-                    // Registered before Add raises its event, so the handler is active by the time
-                    // that event is dispatched.
-                    MainSceneHandler.Instance.AddEventHandler(this);
-                    invokeOnFinishNow   = !Add(parameters.Item);
+                    // Only a new item waits for "item_give"; Add's event is queued, so the handler
+                    // registered here is active when it is dispatched.
+                    if(Add(parameters.Item))
+                    {
+                        MainSceneHandler.Instance.AddEventHandler(this);
+                        invokeOnFinishNow   = false;
+                    }
                     break;
                 }
 

@@ -36,8 +36,8 @@ public class BookBehaviour : MonoBehaviour
     private void CreateCards()
     {
         // Config rows end with either LF or CRLF; a lone CR is not treated as a line break, so it
-        // stays in the last field of the row.
-        string[]                linesEnumerator = Regex.Split(CardsConfig.text, @"\n|\r\n");
+        // stays in the last field of the row. The line breaks at the end of the text make no row.
+        string[]                linesEnumerator = Regex.Split(CardsConfig.text.TrimEnd('\r', '\n'), @"\n|\r\n");
         IEnumerator             lines           = linesEnumerator.GetEnumerator();
 
         // The first row is a header, and its type columns decide which enum each later cell
@@ -46,8 +46,7 @@ public class BookBehaviour : MonoBehaviour
         {
             BookCardTypes[] cardTypes   = ParseFirstLine(lines.Current as string);
 
-            // Every following row becomes one card, even a blank one. A blank row splits into a
-            // single field, so indexing data[1] throws.
+            // Every following row becomes one card.
             while(lines.MoveNext())
             {
                 BookCardData        cardData    = ParseCardDataLine(lines.Current as string, cardTypes);

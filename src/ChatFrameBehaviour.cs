@@ -463,6 +463,7 @@ public class ChatFrameBehaviour : MonoBehaviour, IActionParametered
     private void HideBackground()
     {
         BackgroundL.gameObject.SetActive(false);
+        BackgroundR.gameObject.SetActive(false);
     }
 
     private void SetTexts()

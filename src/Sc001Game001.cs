@@ -16,11 +16,11 @@ public class Sc001Game001 : ISceneEventHandler
     private IList<string> questions;
     private IList<string> answers;
     /// <summary>
-    /// The answer is the first run of non-blank characters before '='. Everything after '=' becomes
-    /// the question, including any leading space. For example, "01_A =01_Q" gives the answer "01_A"
-    /// and the question "01_Q".
+    /// The answer is the first run of non-blank characters before '='. Everything after '=' and the
+    /// blanks that follow it becomes the question. For example, "01_A = 01_Q" gives the answer
+    /// "01_A" and the question "01_Q".
     /// </summary>
-    private Regex LINE_REGEX = new Regex(@"\s*(?<answer>[^\s]+)\s*=(?<question>.*)");
+    private Regex LINE_REGEX = new Regex(@"\s*(?<answer>[^\s]+)\s*=\s*(?<question>.*)");
 
     private int currentQuestionIndex;
     public Sc001Game001(TextAsset questionAnswer)

@@ -134,6 +134,7 @@ public class Sc001ReceptionistBehaviour : MonoBehaviour, ISceneEventHandler, IAc
             }
             else if ("_event_data_text_next_" == theKey)
             {
+                MainSceneHandler.Instance.RemoveEventHandler(this);
                 onFinish(null, false);
             }
         }

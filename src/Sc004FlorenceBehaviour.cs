@@ -88,6 +88,7 @@ public class Sc004FlorenceBehaviour : MonoBehaviour, ISceneEventHandler, IAction
         string text = sceneEvent.EventData as string;
         if (text != null && "_event_data_text_next_" == text)
         {
+            MainSceneHandler.Instance.RemoveEventHandler(this);
             onFinish(null, false);
         }
     }

@@ -29,7 +29,7 @@ public class Sc005TokenBehaviour : MonoBehaviour
         if (pointer != null)
         {
             Vector3 position = transform.position;
-            var screenPoint = pointer.enterEventCamera.ScreenToWorldPoint(pointer.position);
+            var screenPoint = pointer.pressEventCamera.ScreenToWorldPoint(pointer.position);
             if (!Xfreedom)
             {
                 screenPoint.x = transform.position.x;

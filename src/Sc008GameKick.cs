@@ -60,15 +60,13 @@ public class Sc008GameKick: ISceneEventHandler, IActionParametered {
 	private void DoOnKick(bool isHit)
 	{
 		var data = this;
-		// The flag is from the previous round: a hit only takes effect on the next pick, whatever
-		// that pick is.
+		m_isHit = isHit;
 		if (m_isHit)
 		{
 			DoCompletedGame ();
 		}
 		else
 		{
-			m_isHit = isHit;
 			// This object is passed to the cutscene, which calls DoIt to show the choices again.
 			MainSceneHandler.Instance.PlayCutscene ("csc_008_011", data);
 		}

@@ -132,22 +132,27 @@ public class Sc008MainCharacterBehaviour: MonoBehaviour, ISceneEventHandler, IAc
 		var remove = false;
 		switch (sceneEvent.Key)
 		{
-		case "_event_data_text_next_":
-			// For chat lines the handler stays registered after the next-text event; only the
-			// kick's own animation end removes it.
+		case "_event_chat_text_":
+			// For chat lines the handler stays registered after the chat event; only the kick's
+			// own animation end removes it.
 			remove = false;
 			break;
 		case "event_animation_finish":
 			remove = ANIM_KICK.Equals(sceneEvent.EventData);
+			if (!remove)
+			{
+				return;
+			}
 			break;
+		default:
+			return;
 		}
 
 		if (remove)
 		{
 			MainSceneHandler.Instance.RemoveEventHandler(this);
 		}
-		// Any event delivered while waiting, not only the two matched above, finishes the pending
-		// action once.
+		// A chat event or the kick's animation end finishes the pending action once.
 		if (this.onFinish != null) {
 			this.onFinish(null, false);
 			this.onFinish = null;

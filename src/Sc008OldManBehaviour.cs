@@ -65,8 +65,7 @@ public class Sc008OldManBehaviour: MonoBehaviour, ISceneEventHandler, IActionPar
 			switch(eventData)
 			{
 			case "_event_data_text_next_":
-				// onFinish is invoked but the handler stays registered and the callback is kept,
-				// so later next-text events call it again.
+				MainSceneHandler.Instance.RemoveEventHandler(this);
 				onFinish(null, false);
 				break;
 			}

@@ -66,7 +66,7 @@ public class Sc009TokenBehaviour : MonoBehaviour, Sc009ITokenEventListener {
 	public void OnDrag( BaseEventData data ) {
 		PointerEventData pData = data as PointerEventData;
 		if ( !Placed && pData != null ) {
-			Vector3 dragPos = pData.enterEventCamera.ScreenToWorldPoint( pData.position );
+			Vector3 dragPos = pData.pressEventCamera.ScreenToWorldPoint( pData.position );
 			if ( !Xfreedom ) {
 				dragPos.x = this.transform.position.x;
 			}

@@ -196,6 +196,7 @@ public class Sc010Game1 : MonoBehaviour, ISceneEventHandler, IActionParametered
     {
         if (MainSceneHandler.Instance.AchievementIsDone(ACHIEVEMENT))
         {
+            this.Quit();
             MainSceneHandler.Instance.PlayCutscene(Sc010CutScenes.CUTSCENE006);
         } else if (0 < RetrievedDataExpected && RetrievedDataCount >= RetrievedDataExpected)
         {
@@ -203,7 +204,7 @@ public class Sc010Game1 : MonoBehaviour, ISceneEventHandler, IActionParametered
             this.Quit();
             MainSceneHandler.Instance.PlayCutscene(Sc010CutScenes.CUTSCENE007);
         }
-        else if (0 >= QuetionsMax || QuetionsMax >= QuestionsCount)
+        else if (0 >= QuetionsMax || QuetionsMax > QuestionsCount)
         {
             DoOnQuestion();
         } else

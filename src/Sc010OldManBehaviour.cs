@@ -78,8 +78,8 @@ public class Sc010OldManBehaviour : MonoBehaviour, ISceneEventHandler, IActionPa
 
     void Update()
     {
-        // Zero or less means no show is running; a ShowTime of zero or less ends the show on the
-        // very next frame.
+        // Zero or less means no show is running; StartShow keeps a ShowTime of zero or less above
+        // zero, so that show ends on the very next frame.
         if(0 < ShowTimeLeft)
         {
             ShowTimeLeft -= Time.deltaTime;
@@ -97,7 +97,7 @@ public class Sc010OldManBehaviour : MonoBehaviour, ISceneEventHandler, IActionPa
     void StartShow()
     {
         Root.SetActive(true);
-        ShowTimeLeft = ShowTime;
+        ShowTimeLeft = Mathf.Max(ShowTime, float.Epsilon);
     }
 
     void EndShow()

@@ -44,9 +44,9 @@ public class Sc011TokenBehaviour : MonoBehaviour, Sc011ITokenEventListener
         PointerEventData pointerData = data as PointerEventData;
         if (false == this.Placed && null != pointerData)
         {
-            // Works while the pointer is over the token, because enterEventCamera is null
-            // otherwise.
-            Vector3 vec = pointerData.enterEventCamera.ScreenToWorldPoint(pointerData.position);
+            // The press camera stays set while the pointer leaves the token; the enter camera does
+            // not.
+            Vector3 vec = pointerData.pressEventCamera.ScreenToWorldPoint(pointerData.position);
             if (false == Xfreedom)
             {
                 vec.x = transform.position.x;

@@ -40,14 +40,14 @@ public class Sc012BackboardBehaviour : MonoBehaviour {
 	public void OnDrop(Sc012MailingReceiverBehaviour receiver, PointerEventData eventData)
 	{
 		// Packages match by Id, not by object reference.
-		bool result = (DraggedItem.Package.Id == receiver.Receiver.PackageExpected.Id);
+		bool result = (null != receiver.Receiver.PackageExpected && DraggedItem.Package.Id == receiver.Receiver.PackageExpected.Id);
 		Debug.Log(result);
 	}
 
 
 	private void ItemToPointer(PointerEventData pointerData)
 	{
-		Vector3 parsedInWorldPos = pointerData.enterEventCamera.ScreenToWorldPoint (pointerData.position);
+		Vector3 parsedInWorldPos = pointerData.pressEventCamera.ScreenToWorldPoint (pointerData.position);
 		Vector3 newPos = parsedInWorldPos;
 		// Keep the item's own depth; only the pointer's screen x and y are followed.
 		newPos.z = DraggedItem.transform.position.z;

@@ -28,11 +28,13 @@ public class Sc013Traveller : MonoBehaviour, IActionParametered {
 	}
 
     /// <summary>
-    /// Skips to the end of the route and reports finished at once; the object is not moved to the
-    /// last point.
+    /// Stops the wait and the tween, skips to the end of the route and reports finished at once;
+    /// the object is not moved to the last point.
     /// </summary>
     public void StopAction()
     {
+        StopAllCoroutines();
+        this.Mover.Stop();
         while(m_travellerPoint.MoveNext())
         {
         }

@@ -27,10 +27,7 @@ public class Sc014CutScenes : CutsceneBehaviour {
     private Sc014ReceptionistBehaviour Receptionist { get { return ((Sc014SceneConfig)MainSceneHandler.Instance.SceneConfig).Receptionist; } }
 
     private Sc014MainCharacterBehaviour MainCharacter { get { return ((Sc014SceneConfig)MainSceneHandler.Instance.SceneConfig).MainCharacter; } }
-    /// <summary>
-    /// This cast needs a Sc001SceneConfig, while the other members cast to Sc014SceneConfig.
-    /// </summary>
-    private Sc001GuiderBehaviour Guider { get { return ((Sc001SceneConfig)MainSceneHandler.Instance.SceneConfig).Guider; } }
+    private Sc001GuiderBehaviour Guider { get { return ((Sc014SceneConfig)MainSceneHandler.Instance.SceneConfig).Guider; } }
     private Sc014BookBehaviour Book { get { return ((Sc014SceneConfig)MainSceneHandler.Instance.SceneConfig).Book; } }
     private MoverTargetBehaviour InitToMover { get { return ((Sc014SceneConfig)MainSceneHandler.Instance.SceneConfig).InitToMover; } }
 
@@ -65,7 +62,7 @@ public class Sc014CutScenes : CutsceneBehaviour {
 	}
 
 	private Cutscene GetCutscene001_003(){
-        Sc001SceneConfig sceneConfig = ((Sc001SceneConfig)MainSceneHandler.Instance.SceneConfig);
+        Sc014SceneConfig sceneConfig = ((Sc014SceneConfig)MainSceneHandler.Instance.SceneConfig);
 		ChatFrameBehaviour chat = MainSceneHandler.Instance.Chat;
         return new Cutscene(Sc014CutScenes.CUTSCENE_001_003, new ActionParametered[] {
 								new ActionParametered(chat, chat, new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, BabelConsts.CHARACTERS.Onega, false, false, true)),
@@ -96,7 +93,7 @@ public class Sc014CutScenes : CutsceneBehaviour {
 	/// Jeremy speaks three lines alone, the chat closes and the scene config receives 20.
 	/// </summary>
 	private Cutscene GetCutscene001_011(){
-        Sc001SceneConfig sceneConfig = ((Sc001SceneConfig)MainSceneHandler.Instance.SceneConfig);
+        Sc014SceneConfig sceneConfig = ((Sc014SceneConfig)MainSceneHandler.Instance.SceneConfig);
 		ChatFrameBehaviour chat = MainSceneHandler.Instance.Chat;
         List<ActionParametered> actionsParametered = new List<ActionParametered>();
         actionsParametered.Add(new ActionParametered(chat, chat, new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, (SpeakerConfig)null, false, false, true)));

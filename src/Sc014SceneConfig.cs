@@ -9,6 +9,7 @@ public class Sc014SceneConfig : SceneConfig {
 	public TextAsset Game1Text;
 	public Sc014ReceptionistBehaviour Receptionist;
 	public Sc014MainCharacterBehaviour MainCharacter;
+	public Sc001GuiderBehaviour Guider;
 	public Sc014BookBehaviour Book;
 	public MoverTargetBehaviour InitToMover;
 

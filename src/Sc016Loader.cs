@@ -44,6 +44,7 @@ public class Sc016Loader : MonoBehaviour
     void Start ()
     {
         _delay = Delay;
+        _extraCountDown = ExtraTime;
         if (0 >= _delay)
         {
             LoadScene();    
@@ -71,7 +72,7 @@ public class Sc016Loader : MonoBehaviour
                 _extraCountDown = ExtraTime;
             }            
         }
-        else if (_extraCountDown > 0)
+        else if (!_async.allowSceneActivation)
         {
             _extraCountDown-= Time.deltaTime;
             if (_extraCountDown <= 0)

@@ -70,6 +70,7 @@ public class J02PersistentTests : GameTest
         Assert.True(Handler.Persistent.Add(CLIP));
         Assert.False(Handler.Persistent.Add(CLIP));
         Assert.False(Handler.Persistent.Remove(PAPER_WET));
+        Do(AddAndWait, CLIP).DoIt();
         Handler.EnqueueActions(new[] { Do(AddAndWait, CLIP), new ActionParametered(null, Handler.SceneConfig, 12) });
         Frames(3);
         Assert.Equal(new[] { "_event_add_item_ CLIP", "_inventory_achievement_ 0/12" }, listener.Heard);

@@ -39,14 +39,15 @@ public class J20LockPuzzleTests : GameTest
 
     /// <summary>
     /// Drags the token towards the pointer's end point in small moves, as the pointer travels,
-    /// until the end point or a level load.
+    /// until the end point or a level load. The pointer runs ahead of the token, so only the press
+    /// camera is known.
     /// </summary>
     private static void Drag(Sc005TokenBehaviour token, Vector3 to)
     {
         var from = token.transform.position;
         for (int step = 1; 10 >= step && token; step++)
         {
-            token.OnDrag(new PointerEventData { position = ToScreen(Vector3.Lerp(from, to, step / 10f)), enterEventCamera = Camera.main });
+            token.OnDrag(new PointerEventData { position = ToScreen(Vector3.Lerp(from, to, step / 10f)), pressEventCamera = Camera.main });
             Frames();
         }
     }

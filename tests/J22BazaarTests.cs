@@ -142,10 +142,11 @@ public class J22BazaarTests : GameTest
         Next();
 
         Click(config.Pile);
-        RunUntil(() => Page().Contains("02_BAZ_KICK_3"));
-        Pick("02_BAZ_KICK_3");
         RunUntil(() => Page().Contains("02_BAZ_KICK_1"));
         Pick("02_BAZ_KICK_1");
+        RunUntil(() => Page().Contains("02_BAZ_KICK_3"));
+        Assert.False(Handler.AchievementIsDone(28));
+        Pick("02_BAZ_KICK_3");
         RunUntil(() => Page().Contains("02_BAZ_009"));
         Assert.True(Handler.AchievementIsDone(28));
         Next();

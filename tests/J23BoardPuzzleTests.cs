@@ -37,9 +37,12 @@ public class J23BoardPuzzleTests : GameTest
         return puzzle.Boards[board].GetComponentsInChildren<Sc009TokenBehaviour>();
     }
 
+    /// <summary>
+    /// A quick drag: the pointer is off the token, so only the press camera is known.
+    /// </summary>
     private static void Drag(Sc009TokenBehaviour token, Vector3 world)
     {
-        var data = new PointerEventData { position = ToScreen(world), enterEventCamera = Camera.main };
+        var data = new PointerEventData { position = ToScreen(world), pressEventCamera = Camera.main };
         token.OnDrag(data);
         token.OnDrop(data);
     }

@@ -121,7 +121,7 @@ public class J24MeetingRoomTests : GameTest
             config.FalsWall.NextLevel = "scene012";
 
             var game = config.Game1 = SceneKit.Add<Sc010Game1>("Game1");
-            game.QuetionsMax = 1;
+            game.QuetionsMax = 2;
             game.RetrievedDataExpected = 2;
             game.QuestionNameId = "Q_NAME";
             game.QuestionAgeId = "Q_AGE";

@@ -45,7 +45,8 @@ public class J25RestorePuzzleTests : GameTest
 
     private static void Drop(Sc011TokenBehaviour token, Vector3 at)
     {
-        var data = new PointerEventData { position = ToScreen(at), enterEventCamera = Camera.main };
+        // The pointer has left the token, so only the press camera is known.
+        var data = new PointerEventData { position = ToScreen(at), pressEventCamera = Camera.main };
         token.OnDrag(data);
         token.OnDrop(data);
         Frames();

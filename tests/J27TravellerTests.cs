@@ -4,11 +4,11 @@ using Xunit;
 
 public class J27TravellerTests : GameTest
 {
-    [Fact]
-    public void TravellerWaitsAtEachPointThenLoadsNextScene()
+    private readonly Vector3[] points = { new Vector3(0, 0, 0), new Vector3(2, 0, 0), new Vector3(2, 2, 0) };
+    private readonly float[] delays = { 0.5f, 1f, 0.2f };
+
+    private Sc013Traveller LoadRoute()
     {
-        var points = new[] { new Vector3(0, 0, 0), new Vector3(2, 0, 0), new Vector3(2, 2, 0) };
-        var delays = new[] { 0.5f, 1f, 0.2f };
         Sc013Traveller traveller = null;
         Load("scene013", () =>
         {
@@ -24,6 +24,13 @@ public class J27TravellerTests : GameTest
                 return new Sc013TravellerPoint { Target = target, DelayOnTarget = delays[i] };
             }).ToList();
         });
+        return traveller;
+    }
+
+    [Fact]
+    public void TravellerWaitsAtEachPointThenLoadsNextScene()
+    {
+        var traveller = LoadRoute();
 
         // Frames spent standing on each point, until the next scene loads.
         var stays = new int[points.Length];
@@ -39,5 +46,20 @@ public class J27TravellerTests : GameTest
         Assert.Equal("scene014", Application.loadedLevelName);
         for (int i = 0; points.Length > i; ++i)
             Assert.InRange(stays[i], delays[i] / Dt - 2, delays[i] / Dt + 2);
+    }
+
+    [Fact]
+    public void StoppedTravellerStaysWhereItWasStopped()
+    {
+        var traveller = LoadRoute();
+        RunUntil(() => points[0] != traveller.transform.position);
+
+        // A new action list, as a walk order gives, stops the running cutscene.
+        Handler.EnqueueActions(new ActionParametered[0]);
+        var stoppedAt = traveller.transform.position;
+        Frames(90);
+
+        Assert.Equal(stoppedAt, traveller.transform.position);
+        Assert.Equal("scene013", Application.loadedLevelName);
     }
 }

@@ -29,6 +29,7 @@ public class J28ReceptionReplayTests : GameTest
             book.BookDetail = SceneKit.Add<Sc014BookDetailBehaviour>("BookDetail");
             book.BookDetail.Image = new Sprite("BookDetail");
             play = SceneKit.Add<Sc014BtnPlayBehaviour>("BtnPlay");
+            config.Guider = SceneKit.Add<Sc001GuiderBehaviour>("Guider");
         });
     }
 
@@ -69,6 +70,23 @@ public class J28ReceptionReplayTests : GameTest
 
         play.OnClick();
         Assert.False(play.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void GuideAndMonologueCutscenesPlayInTheReplayedReception()
+    {
+        LoadReception();
+        Handler.PlayCutscene(Sc014CutScenes.CUTSCENE_001_003);
+        Frames(3);
+        Assert.Equal(new[] { "01_REC_052" }, Page());
+        Assert.True(Handler.AchievementIsDone(2));
+        Next();
+        Assert.Empty(Page());
+
+        Handler.PlayCutscene(Sc014CutScenes.CUTSCENE_001_011);
+        Frames(3);
+        ReadIntroMonologue();
+        Assert.True(Handler.AchievementIsDone(20));
     }
 
     [Fact]

@@ -39,6 +39,8 @@ public class J30LoadingScreenTests : GameTest
     [Theory]
     [InlineData(0f, 2f, 1f)]
     [InlineData(0.5f, 1f, 2f)]
+    [InlineData(0f, 0f, 1f)]
+    [InlineData(0.5f, 1f, 0f)]
     public void LevelActivatesOnlyOnceDelayMinimumAndExtraTimeHavePassed(float delay, float minSeconds, float extraTime)
     {
         LoadScreen(delay, minSeconds, extraTime);

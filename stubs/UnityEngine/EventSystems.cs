@@ -21,6 +21,7 @@ namespace UnityEngine.EventSystems
         public Vector2 delta { get; set; }
         public bool dragging { get; set; }
         public Camera enterEventCamera { get; set; }
+        public Camera pressEventCamera { get; set; }
         public RaycastResult pointerPressRaycast { get; set; }
     }
 
