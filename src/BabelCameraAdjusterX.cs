@@ -18,17 +18,17 @@ public class BabelCameraAdjusterX : MonoBehaviour {
       transform.position = position;
       // Pushes the camera back so the visible screen edges stay inside Limits.
       if (null != Limits && Limits.enabled) {
-        Vector3 topLeftCorner = Vector3.zero;
-        Vector3 bottomRightCorner = new Vector3(CameraReference.pixelWidth, CameraReference.pixelHeight);
+        Vector3 bottomLeftCorner = Vector3.zero;
+        Vector3 topRightCorner = new Vector3(CameraReference.pixelWidth, CameraReference.pixelHeight);
         Vector3 boundsMax = Limits.bounds.max;
         Vector3 boundsMin = Limits.bounds.min;
-        topLeftCorner = CameraReference.ScreenToWorldPoint(topLeftCorner);
-        bottomRightCorner = CameraReference.ScreenToWorldPoint(bottomRightCorner);
+        bottomLeftCorner = CameraReference.ScreenToWorldPoint(bottomLeftCorner);
+        topRightCorner = CameraReference.ScreenToWorldPoint(topRightCorner);
 
         // A negative value means that side of the view is past the limit. Example: a right edge at
         // 12 with bounds max 10 gives rx -2, which shifts the camera left by 2.
-        float lx = topLeftCorner.x - boundsMin.x;
-        float rx = boundsMax.x - bottomRightCorner.x;
+        float lx = bottomLeftCorner.x - boundsMin.x;
+        float rx = boundsMax.x - topRightCorner.x;
         // The right side is checked first. If the view is wider than Limits, only the right edge
         // is kept inside.
         if (0 > rx) {

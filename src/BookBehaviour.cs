@@ -37,19 +37,19 @@ public class BookBehaviour : MonoBehaviour
     {
         // Config rows end with either LF or CRLF; a lone CR is not treated as a line break, so it
         // stays in the last field of the row. The line breaks at the end of the text make no row.
-        string[]                linesEnumerator = Regex.Split(CardsConfig.text.TrimEnd('\r', '\n'), @"\n|\r\n");
-        IEnumerator             lines           = linesEnumerator.GetEnumerator();
+        string[]                lines = Regex.Split(CardsConfig.text.TrimEnd('\r', '\n'), @"\n|\r\n");
+        IEnumerator             lineEnumerator           = lines.GetEnumerator();
 
         // The first row is a header, and its type columns decide which enum each later cell
         // belongs to. An empty config yields no cards.
-        if(lines.MoveNext())
+        if(lineEnumerator.MoveNext())
         {
-            BookCardTypes[] cardTypes   = ParseFirstLine(lines.Current as string);
+            BookCardTypes[] cardTypes   = ParseFirstLine(lineEnumerator.Current as string);
 
             // Every following row becomes one card.
-            while(lines.MoveNext())
+            while(lineEnumerator.MoveNext())
             {
-                BookCardData        cardData    = ParseCardDataLine(lines.Current as string, cardTypes);
+                BookCardData        cardData    = ParseCardDataLine(lineEnumerator.Current as string, cardTypes);
                 BookCardBehaviour   card        = BuildCard(cardData);
                 Cards.Add(card);
             }

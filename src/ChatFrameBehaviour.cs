@@ -93,7 +93,7 @@ public class ChatFrameBehaviour : MonoBehaviour, IActionParametered
 
         using (var textsEnum = texts.GetEnumerator())
         {
-            var curInteractive = new List<ChatTextData>();
+            var curPage = new List<ChatTextData>();
 
             // The inner do/while consumes the rest of the sequence, so the outer while only starts
             // it and ends the loop on an empty input.
@@ -102,47 +102,47 @@ public class ChatFrameBehaviour : MonoBehaviour, IActionParametered
                 {
                     var regex = @"\s*//\s*";
                     ChatTextData curText = textsEnum.Current;
-                    string[] tsrc = Regex.Split(curText.Text, regex);
-                    if (1 < tsrc.Length)
+                    string[] textPieces = Regex.Split(curText.Text, regex);
+                    if (1 < textPieces.Length)
                         // complex from lines
                     {
-                        if (0 < curInteractive.Count)
+                        if (0 < curPage.Count)
                         // add previous part and start new one
                         {
-                            NextTextsData.Add(curInteractive);
-                            curInteractive = new List<ChatTextData>();
+                            NextTextsData.Add(curPage);
+                            curPage = new List<ChatTextData>();
                         }
 
-                        var texte = tsrc.GetEnumerator();
+                        var pieceEnum = textPieces.GetEnumerator();
                         // Readings are split the same way and paired with text pieces by position.
                         // Once the readings run out, every later piece gets null, even if more
                         // readings would follow.
-                        var pinse = (curText.Pinyin != null)
+                        var readingEnum = (curText.Pinyin != null)
                             ? Regex.Split(curText.Pinyin, regex).GetEnumerator()
                             : new string[0].GetEnumerator();
-                        var pinyinLinesMove = true;
-                        while (texte.MoveNext())
+                        var hasReading = true;
+                        while (pieceEnum.MoveNext())
                         {
                             var text = new ChatTextData(curText);
-                            text.Text = (string)texte.Current;
-                            pinyinLinesMove = pinyinLinesMove && pinse.MoveNext();
-                            text.Pinyin = pinyinLinesMove
-                                ? (string)pinse.Current
+                            text.Text = (string)pieceEnum.Current;
+                            hasReading = hasReading && readingEnum.MoveNext();
+                            text.Pinyin = hasReading
+                                ? (string)readingEnum.Current
                                 : null;
-                            curInteractive.Add(text);
-                            NextTextsData.Add(curInteractive);
-                            curInteractive = new List<ChatTextData>();
+                            curPage.Add(text);
+                            NextTextsData.Add(curPage);
+                            curPage = new List<ChatTextData>();
                         }
                     }
                     else
                         // simple single line, add and wait
-                        curInteractive.Add(curText);
+                        curPage.Add(curText);
                 }
                 while (textsEnum.MoveNext());
 
             // Trailing single-line texts become the last page.
-            if (0 < curInteractive.Count)
-                NextTextsData.Add(curInteractive);
+            if (0 < curPage.Count)
+                NextTextsData.Add(curPage);
         }
 
         SetTexts();
@@ -262,11 +262,11 @@ public class ChatFrameBehaviour : MonoBehaviour, IActionParametered
         // Right speaker is a clone of the left one, mirrored in x. Both are moved to the end of
         // the sibling list so they draw above the earlier children.
         SpeakerL.transform.SetAsLastSibling();
-        var rposr = SpeakerL.transform.localPosition;
-        var rposl = rposr; rposl.x *= -1.0f;
+        var leftPosition = SpeakerL.transform.localPosition;
+        var rightPosition = leftPosition; rightPosition.x *= -1.0f;
         SpeakerR = Instantiate(SpeakerL);
         SpeakerR.transform.SetParent(transform);
-        SpeakerR.transform.localPosition = rposl;
+        SpeakerR.transform.localPosition = rightPosition;
         SpeakerR.transform.localScale = SpeakerL.transform.localScale;
         SpeakerR.transform.SetAsLastSibling();
 

@@ -5,8 +5,8 @@
 public class ChatFrameShowParameters
 {
     public ChatFrameShowParameters(BabelConsts.CHARACTERS? left, BabelConsts.CHARACTERS right,
-        bool showSpeakerL = false, bool showSpeakerR = false, bool isAnimated = true)
-        : this(left, MainSceneHandler.Instance.FindFace(right), showSpeakerL, showSpeakerR, isAnimated)
+        bool showReputationL = false, bool showReputationR = false, bool showNext = true)
+        : this(left, MainSceneHandler.Instance.FindFace(right), showReputationL, showReputationR, showNext)
     {
     }
 
@@ -14,13 +14,13 @@ public class ChatFrameShowParameters
     /// A null speaker leaves that side empty.
     /// </summary>
     public ChatFrameShowParameters(BabelConsts.CHARACTERS? left, SpeakerConfig right = null,
-        bool showSpeakerL = false, bool showSpeakerR = false, bool isAnimated = true)
+        bool showReputationL = false, bool showReputationR = false, bool showNext = true)
     {
         SpeakerL = MainSceneHandler.Instance.FindFace(left);
         SpeakerR = right;
-        ShowReputationL = showSpeakerL;
-        ShowReputationR = showSpeakerR;
-        ShowNext = isAnimated;
+        ShowReputationL = showReputationL;
+        ShowReputationR = showReputationR;
+        ShowNext = showNext;
     }
 
     public SpeakerConfig SpeakerL { get; private set; }

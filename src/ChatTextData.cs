@@ -26,13 +26,13 @@ public class ChatTextData
   /// <summary>
   /// Field-by-field copy; the strings are shared, which is harmless since strings are immutable.
   /// </summary>
-  public ChatTextData(ChatTextData clone)
+  public ChatTextData(ChatTextData source)
   {
-    Text = clone.Text;
-    Pinyin = clone.Pinyin;
-    Id = clone.Id;
-    Interactable = clone.Interactable;
-    HAlign = clone.HAlign;
+    Text = source.Text;
+    Pinyin = source.Pinyin;
+    Id = source.Id;
+    Interactable = source.Interactable;
+    HAlign = source.HAlign;
   }
 
   #endregion
@@ -79,26 +79,26 @@ public class ChatTextData
   /// </summary>
   public static ChatTextData NewAsSourceLanguage(string id, [Optional, DefaultParameterValue(false)] bool interactable, [Optional, DefaultParameterValue(ChatTextHAligh.LEFT)] ChatTextHAligh hAlign)
   {
-    var localizer1 = MainSceneHandler.Instance.SceneConfig.GetLocalizer(SceneConfig.LanguageLocalizer.SourceLanguage, 0);
-    var localizer2 = MainSceneHandler.Instance.SceneConfig.GetLocalizer(SceneConfig.LanguageLocalizer.SourceLanguage, 1);
+    var textLocalizer = MainSceneHandler.Instance.SceneConfig.GetLocalizer(SceneConfig.LanguageLocalizer.SourceLanguage, 0);
+    var pinyinLocalizer = MainSceneHandler.Instance.SceneConfig.GetLocalizer(SceneConfig.LanguageLocalizer.SourceLanguage, 1);
 
-    return New(id, interactable, hAlign, localizer1, localizer2);
+    return New(id, interactable, hAlign, textLocalizer, pinyinLocalizer);
   }
 
   public static ChatTextData NewAsTargetLanguage(string id, [Optional, DefaultParameterValue(false)] bool interactable, [Optional, DefaultParameterValue(ChatTextHAligh.LEFT)] ChatTextHAligh hAlign)
   {
-    var localizer1 = MainSceneHandler.Instance.SceneConfig.GetLocalizer(SceneConfig.LanguageLocalizer.TargetLanguage, 0);
-    var localizer2 = MainSceneHandler.Instance.SceneConfig.GetLocalizer(SceneConfig.LanguageLocalizer.TargetLanguage, 1);
+    var textLocalizer = MainSceneHandler.Instance.SceneConfig.GetLocalizer(SceneConfig.LanguageLocalizer.TargetLanguage, 0);
+    var pinyinLocalizer = MainSceneHandler.Instance.SceneConfig.GetLocalizer(SceneConfig.LanguageLocalizer.TargetLanguage, 1);
 
-    return New(id, interactable, hAlign, localizer1, localizer2);
+    return New(id, interactable, hAlign, textLocalizer, pinyinLocalizer);
   }
 
-  private static ChatTextData New(string id, bool interactable, ChatTextHAligh hAlign, TextLocalizer localizer1, TextLocalizer localizer2)
+  private static ChatTextData New(string id, bool interactable, ChatTextHAligh hAlign, TextLocalizer textLocalizer, TextLocalizer pinyinLocalizer)
   {
     // A missing text falls back to the key itself so something is always shown, while a missing
     // pronunciation stays null and no line appears.
-    var text = localizer1 == null ? null : localizer1.GetLocalized(id, TextLocalizer.LocalizationOption.IfNotFoundKey);
-    var pinyin = localizer2 == null ? null : localizer2.GetLocalized(id, TextLocalizer.LocalizationOption.IfNotFoundNull);
+    var text = textLocalizer == null ? null : textLocalizer.GetLocalized(id, TextLocalizer.LocalizationOption.IfNotFoundKey);
+    var pinyin = pinyinLocalizer == null ? null : pinyinLocalizer.GetLocalized(id, TextLocalizer.LocalizationOption.IfNotFoundNull);
     // Only the first character is upper-cased, e.g. "nǐ hǎo" becomes "Nǐ hǎo"; empty or null
     // pronunciation is left untouched.
     if(!string.IsNullOrEmpty(pinyin))

@@ -48,10 +48,10 @@ public class HudInventoryItemBehaviour : MonoBehaviour, IPointerClickHandler, ID
   public void OnDrag(PointerEventData eventData)
   {
     // The drag event fires once, on the movement that first crosses the threshold.
-    if (!DraggedVertically)
+    if (!DraggedPastThreshold)
     {
       dragAccumulated += eventData.delta;
-      if (DraggedVertically)
+      if (DraggedPastThreshold)
       {
         MainSceneHandler.Instance.RaiseEvent(new SceneEvent("_inventory_item_drag_", Item, sender: this));
       }
@@ -60,7 +60,7 @@ public class HudInventoryItemBehaviour : MonoBehaviour, IPointerClickHandler, ID
 
   public void OnEndDrag(PointerEventData eventData)
   {
-    if (DraggedVertically)
+    if (DraggedPastThreshold)
     {
       GameItem itemDraggedOn = null;
       // Searches every camera's 2D hits and stops at the first tagged object; the drop event fires
@@ -83,10 +83,10 @@ public class HudInventoryItemBehaviour : MonoBehaviour, IPointerClickHandler, ID
   }
 
   /// <summary>
-  /// Despite the name, movement on either axis counts: true once |x| or |y| exceeds its threshold,
-  /// e.g. 60 sideways with 50 set.
+  /// Movement on either axis counts: true once |x| or |y| exceeds its threshold, e.g. 60 sideways
+  /// with 50 set.
   /// </summary>
-  private bool DraggedVertically
+  private bool DraggedPastThreshold
   {
     get
     {

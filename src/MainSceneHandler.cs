@@ -14,7 +14,7 @@ public class MainSceneHandler : MonoBehaviour, IActionParametered
     public SceneConfig                              SceneConfig     { get; private set; }
     public BabelsPersistent                         Persistent      { get; private set; }
 
-    private CutsceneBehaviour                       cutscene;
+    private CutsceneBehaviour                       cutsceneBehaviour;
     private ActionSequencer                         ActionSequencer;
     private Cutscene                                currentCutscene;
 
@@ -116,9 +116,9 @@ public class MainSceneHandler : MonoBehaviour, IActionParametered
 
     public void PlayCutscene(string key, object data = null)
     {
-        if(null != cutscene)
+        if(null != cutsceneBehaviour)
         {
-            EnqueueActions(cutscene.GetCutscene(key, data));
+            EnqueueActions(cutsceneBehaviour.GetCutscene(key, data));
         }
         else
         {
@@ -238,7 +238,7 @@ public class MainSceneHandler : MonoBehaviour, IActionParametered
             SceneConfig                         = gameObject.AddComponent<SceneConfig>();
         }
 
-        cutscene                                = FindObjectOfType<CutsceneBehaviour>();
+        cutsceneBehaviour                       = FindObjectOfType<CutsceneBehaviour>();
     }
 
     void LateUpdate()

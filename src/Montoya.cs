@@ -10,7 +10,7 @@ public class Montoya : MonoBehaviour {
   /// <summary>
   /// Each frame holds a start time in seconds, a face part, and the sprite to switch that part to.
   /// </summary>
-  static FaceExpressionFrame[] test = new FaceExpressionFrame[]{
+  static FaceExpressionFrame[] talkTimeline = new FaceExpressionFrame[]{
     new FaceExpressionFrame(0f, "eyes", "eyes001"),
     new FaceExpressionFrame(4.7f, "eyes", "eyes002"),
 
@@ -25,7 +25,7 @@ public class Montoya : MonoBehaviour {
   };
 
   public void Talk() {
-    Expression.Play(test);
+    Expression.Play(talkTimeline);
     Audio.Play();
   }
 }

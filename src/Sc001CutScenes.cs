@@ -85,7 +85,7 @@ public class Sc001CutScenes : CutsceneBehaviour
         List<ActionParametered> actions = new List<ActionParametered>()
         {
             new ActionParametered(Receptionist, ((Sc001SceneConfig)MainSceneHandler.Instance.SceneConfig).Mover, Receptionist),
-            new ActionParametered(chat, chat, new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, BabelConsts.CHARACTERS.Receptionist, showSpeakerL:false, showSpeakerR:false, isAnimated:true)),
+            new ActionParametered(chat, chat, new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, BabelConsts.CHARACTERS.Receptionist, showReputationL:false, showReputationR:false, showNext:true)),
             new ActionParametered(Receptionist, Receptionist, Sc001ReceptionistBehaviour.ACTIONN_KEY.CHAT1),
             new ActionParametered(MainCharacter, MainCharacter, Sc001MainCharacterBehaviour.ACTIONN_KEY.CHAT1),
             MainSceneHandler.Instance.Chat.SpeakerR.Reputation.ShowAnimatorAction(),
@@ -95,7 +95,7 @@ public class Sc001CutScenes : CutsceneBehaviour
             new ActionParametered(MainCharacter, MainCharacter, Sc001MainCharacterBehaviour.ACTIONN_KEY.CHAT3),
             MainSceneHandler.Instance.Chat.SpeakerR.Reputation.SetProgressAction(Receptionist.nextProgress),
             new ActionWaiter(Receptionist, 1),
-            new ActionParametered(chat, chat, new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, BabelConsts.CHARACTERS.Onega, showSpeakerL:false, showSpeakerR:true, isAnimated:true)),
+            new ActionParametered(chat, chat, new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, BabelConsts.CHARACTERS.Onega, showReputationL:false, showReputationR:true, showNext:true)),
             new ActionParametered(Guider, Guider, Sc001GuiderBehaviour.ACTIONN_KEY.CHAT1),
             new ActionParametered(MainCharacter, MainCharacter, Sc001MainCharacterBehaviour.ACTIONN_KEY.CHAT4),
             new ActionParametered(Guider, Guider, Sc001GuiderBehaviour.ACTIONN_KEY.CHAT2),
@@ -145,7 +145,7 @@ public class Sc001CutScenes : CutsceneBehaviour
         ChatFrameBehaviour chat = MainSceneHandler.Instance.Chat;
     List<ActionParametered> actions = new List<ActionParametered>()
     {
-      new ActionParametered(chat, chat, new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, BabelConsts.CHARACTERS.Onega, showSpeakerL:false, showSpeakerR:false, isAnimated:true)),
+      new ActionParametered(chat, chat, new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, BabelConsts.CHARACTERS.Onega, showReputationL:false, showReputationR:false, showNext:true)),
       new ActionParametered(Guider, Guider, Sc001GuiderBehaviour.ACTIONN_KEY.CHAT27),
       new ActionParametered(MainSceneHandler.Instance.SceneConfig, MainSceneHandler.Instance.SceneConfig, Sc001SceneConfig.ACTIONN_KEY.GAME2),
     };
@@ -164,7 +164,7 @@ public class Sc001CutScenes : CutsceneBehaviour
         ChatFrameBehaviour chat = MainSceneHandler.Instance.Chat;
         List<ActionParametered> actions = new List<ActionParametered>()
         {
-          new ActionParametered(chat, chat, new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, BabelConsts.CHARACTERS.Onega, showSpeakerL:false, showSpeakerR:false, isAnimated:true)),
+          new ActionParametered(chat, chat, new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, BabelConsts.CHARACTERS.Onega, showReputationL:false, showReputationR:false, showNext:true)),
           new ActionParametered(MainSceneHandler.Instance.SceneConfig, MainSceneHandler.Instance.SceneConfig, 2),
 		  new ActionParametered(Guider, Guider, Sc001GuiderBehaviour.ACTIONN_KEY.CHAT28),
           new ActionParametered(chat, chat, ChatFrameBehaviour.ACTIONN_KEY.HIDE),
@@ -201,9 +201,9 @@ public class Sc001CutScenes : CutsceneBehaviour
 	ChatReputationBehaviour reputation = chat.SpeakerR.Reputation;
         
         return new Cutscene(CUTSCENE_001_005, new ActionParametered[] {
-                            new ActionParametered(chat, chat, new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, BabelConsts.CHARACTERS.Receptionist, showSpeakerL:false, showSpeakerR:true, isAnimated:true)),
+                            new ActionParametered(chat, chat, new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, BabelConsts.CHARACTERS.Receptionist, showReputationL:false, showReputationR:true, showNext:true)),
                             new ActionParametered(Receptionist, Receptionist, Sc001ReceptionistBehaviour.ACTIONN_KEY.CHAT4),
-                            new ActionParametered(chat, chat, new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, BabelConsts.CHARACTERS.Onega, showSpeakerL:false, showSpeakerR:false, isAnimated:true)),
+                            new ActionParametered(chat, chat, new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, BabelConsts.CHARACTERS.Onega, showReputationL:false, showReputationR:false, showNext:true)),
                             new ActionParametered(Guider, Guider, Sc001GuiderBehaviour.ACTIONN_KEY.CHAT29),
                             new ActionParametered(Guider, Guider, Sc001GuiderBehaviour.ACTIONN_KEY.CHAT30),
                             new ActionParametered(Guider, Guider, Sc001GuiderBehaviour.ACTIONN_KEY.CHAT31),
@@ -334,7 +334,7 @@ public class Sc001CutScenes : CutsceneBehaviour
             
         List<ActionParametered> actions = new List<ActionParametered>()
         {
-            new ActionParametered(chat, chat, new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, (SpeakerConfig)null, showSpeakerL:false, showSpeakerR:false, isAnimated:true)),
+            new ActionParametered(chat, chat, new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, (SpeakerConfig)null, showReputationL:false, showReputationR:false, showNext:true)),
             new ActionParametered(MainCharacter, MainCharacter, Sc001MainCharacterBehaviour.ACTIONN_KEY.CHAT10),
             new ActionParametered(MainCharacter, MainCharacter, Sc001MainCharacterBehaviour.ACTIONN_KEY.CHAT11),
             new ActionParametered(MainCharacter, MainCharacter, Sc001MainCharacterBehaviour.ACTIONN_KEY.CHAT12),

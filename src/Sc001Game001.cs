@@ -42,7 +42,7 @@ public class Sc001Game001 : ISceneEventHandler
         Load(QuestionAnswer.text);
         Sc001SceneConfig config = (Sc001SceneConfig)(MainSceneHandler.Instance.SceneConfig);
         MainSceneHandler.Instance.Chat.Show(new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, BabelConsts.CHARACTERS.Onega
-                                              , showSpeakerL:false, showSpeakerR:false, isAnimated:true));
+                                              , showReputationL:false, showReputationR:false, showNext:true));
 
         MainSceneHandler.Instance.AddEventHandler(this);
         currentQuestionIndex = 0;

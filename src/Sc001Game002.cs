@@ -29,7 +29,7 @@ public class Sc001Game002 : ISceneEventHandler
         Load(QuestionAnswer.text);
         Sc001SceneConfig config = (Sc001SceneConfig)(MainSceneHandler.Instance.SceneConfig);
         MainSceneHandler.Instance.Chat.Show(new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, BabelConsts.CHARACTERS.Onega
-                                              , showSpeakerL:false, showSpeakerR:false, isAnimated:true));
+                                              , showReputationL:false, showReputationR:false, showNext:true));
         
         MainSceneHandler.Instance.AddEventHandler(this);
         ShowQuestion();
@@ -98,17 +98,17 @@ public class Sc001Game002 : ISceneEventHandler
         data = Regex.Replace(data, "\\r?\\n", "\n");
         // With only one line there is a question but no replies. With an empty file, question and
         // answer keep their earlier values.
-        var enume = data.Split("\r\n".ToCharArray(), StringSplitOptions.RemoveEmptyEntries).GetEnumerator();
-        if (enume.MoveNext())
+        var lineEnumerator = data.Split("\r\n".ToCharArray(), StringSplitOptions.RemoveEmptyEntries).GetEnumerator();
+        if (lineEnumerator.MoveNext())
         {
-            question = (string)enume.Current;
-            if (enume.MoveNext())
+            question = (string)lineEnumerator.Current;
+            if (lineEnumerator.MoveNext())
             {
-                answer = (string)enume.Current;
+                answer = (string)lineEnumerator.Current;
                 answers.Add(ChatTextData.NewAsTargetLanguage(answer, true, ChatTextData.ChatTextHAligh.LEFT));
-                while (enume.MoveNext())
+                while (lineEnumerator.MoveNext())
                 {
-                    answers.Add(ChatTextData.NewAsTargetLanguage((string)enume.Current, true, ChatTextData.ChatTextHAligh.LEFT));    
+                    answers.Add(ChatTextData.NewAsTargetLanguage((string)lineEnumerator.Current, true, ChatTextData.ChatTextHAligh.LEFT));    
                 }                
             }
         }

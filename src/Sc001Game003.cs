@@ -64,8 +64,8 @@ public class Sc001Game003 : ISceneEventHandler
     {
         if (theEvent.EventData is ChatTextData)
         {
-            ChatTextData ctd = theEvent.EventData as ChatTextData;
-            string id = ctd == null ? null : ctd.Id;
+            ChatTextData chatTextData = theEvent.EventData as ChatTextData;
+            string id = chatTextData == null ? null : chatTextData.Id;
             if (!string.IsNullOrEmpty(id))
             {
                 // The picked line's Id is compared against the expected answer string with ordinal

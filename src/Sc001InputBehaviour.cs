@@ -69,11 +69,11 @@ public class Sc001InputBehaviour : MonoBehaviour {
     /// vanish after a delete.
     /// </summary>
     private void UpdateTexts(){
-		using(var I = texts.GetEnumerator())
-		using(var J = currentString.ToString().GetEnumerator()){
-			while(I.MoveNext()){
-				var c = J.MoveNext() ?  J.Current : ' ';
-				I.Current.text = c.ToString();
+		using(var slots = texts.GetEnumerator())
+		using(var chars = currentString.ToString().GetEnumerator()){
+			while(slots.MoveNext()){
+				var c = chars.MoveNext() ?  chars.Current : ' ';
+				slots.Current.text = c.ToString();
 			}	
 		}
     }

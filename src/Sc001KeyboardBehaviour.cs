@@ -34,18 +34,18 @@ public class Sc001KeyboardBehaviour : MonoBehaviour
         // Characters are paired with child keys in hierarchy order and the pairing stops at the
         // shorter of the two. Surplus characters are ignored, and surplus keys keep their
         // inspector Value and have no keyboard reference.
-        using (var I1 = KeyValues.GetEnumerator())
+        using (var chars = KeyValues.GetEnumerator())
         {
-            var I = this.GetComponentsInChildren<Sc001KeyBehaviour>().GetEnumerator();
-            while (I1.MoveNext())
+            var keys = this.GetComponentsInChildren<Sc001KeyBehaviour>().GetEnumerator();
+            while (chars.MoveNext())
             {
-                if (!I.MoveNext())
+                if (!keys.MoveNext())
                 {
                     break;
                 }
 
-                var keyScript = I.Current as Sc001KeyBehaviour;
-                keyScript.Init(this, I1.Current);
+                var keyScript = keys.Current as Sc001KeyBehaviour;
+                keyScript.Init(this, chars.Current);
             }
         }
     }

@@ -55,16 +55,16 @@ public class Sc002InputBehaviour : MonoBehaviour
 
     private void UpdateTexts()
     {
-        using (List<Text>.Enumerator it = this.texts.GetEnumerator())
+        using (List<Text>.Enumerator slots = this.texts.GetEnumerator())
         {
-            using (CharEnumerator it2 = this.currentString.ToString().GetEnumerator())
+            using (CharEnumerator chars = this.currentString.ToString().GetEnumerator())
             {
 
-                while (it.MoveNext())
+                while (slots.MoveNext())
                 {
                     // Slots past the typed text are padded with spaces.
-                    char c = it2.MoveNext() ? it2.Current : ' ';
-                    it.Current.text = c.ToString();
+                    char c = chars.MoveNext() ? chars.Current : ' ';
+                    slots.Current.text = c.ToString();
                 }
             }
         }

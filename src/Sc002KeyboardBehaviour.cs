@@ -23,18 +23,18 @@ public class Sc002KeyboardBehaviour : MonoBehaviour
 
     private void Awake()
     {
-        using (CharEnumerator it = KEY_VALUES.GetEnumerator())
+        using (CharEnumerator chars = KEY_VALUES.GetEnumerator())
         {
-            IEnumerator it2 = this.GetComponentsInChildren<Sc002KeyBehaviour>().GetEnumerator();
-            while (it.MoveNext())
+            IEnumerator keys = this.GetComponentsInChildren<Sc002KeyBehaviour>().GetEnumerator();
+            while (chars.MoveNext())
             {
                 // Stops when keys run out, leaving later characters without a key.
-                if (!it2.MoveNext())
+                if (!keys.MoveNext())
                 {
                     break;
                 }
-                Sc002KeyBehaviour k = it2.Current as Sc002KeyBehaviour;
-                k.Init(this, it.Current);
+                Sc002KeyBehaviour key = keys.Current as Sc002KeyBehaviour;
+                key.Init(this, chars.Current);
             }
         }
     }

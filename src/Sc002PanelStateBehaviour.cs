@@ -14,7 +14,7 @@ public class Sc002PanelStateBehaviour : MonoBehaviour
     }
 
     private PanelState state;
-    private Image Image;
+    private Image image;
 
     public PanelState State
     {
@@ -42,7 +42,7 @@ public class Sc002PanelStateBehaviour : MonoBehaviour
                     break;
             }
 
-            this.Image.color = color;
+            this.image.color = color;
 
             if (state == PanelState.OK)
             {
@@ -54,6 +54,6 @@ public class Sc002PanelStateBehaviour : MonoBehaviour
 
     private void Awake()
     {
-        this.Image = this.GetComponent<Image>();
+        this.image = this.GetComponent<Image>();
     }
 }

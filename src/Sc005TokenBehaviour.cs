@@ -16,7 +16,7 @@ public class Sc005TokenBehaviour : MonoBehaviour
     #endregion
 
     #region Private properties
-    private Sc005TokenBehaviour[] otherTokens;
+    private Sc005TokenBehaviour[] allTokens;
     #endregion
 
     /// <summary>
@@ -29,27 +29,27 @@ public class Sc005TokenBehaviour : MonoBehaviour
         if (pointer != null)
         {
             Vector3 position = transform.position;
-            var screenPoint = pointer.pressEventCamera.ScreenToWorldPoint(pointer.position);
+            var worldPoint = pointer.pressEventCamera.ScreenToWorldPoint(pointer.position);
             if (!Xfreedom)
             {
-                screenPoint.x = transform.position.x;
+                worldPoint.x = transform.position.x;
             }
             if (!Yfreedom)
             {
-                screenPoint.y = transform.position.y;
+                worldPoint.y = transform.position.y;
             }
             if (!Zfreedom)
             {
-                screenPoint.z = transform.position.z;
+                worldPoint.z = transform.position.z;
             }
-            transform.position = screenPoint;
+            transform.position = worldPoint;
 
             // Tests the overlap after the move and restores the old position on any hit, so a
             // token never enters another. The collider's own entry in the list is skipped.
             bool intersects = false;
-            for (int i = 0; !intersects && otherTokens.Length > i; i++)
+            for (int i = 0; !intersects && allTokens.Length > i; i++)
             {
-                var other = otherTokens[i].TokenCollider;
+                var other = allTokens[i].TokenCollider;
                 if (other != TokenCollider)
                 {
                     intersects = TokenCollider.bounds.Intersects(other.bounds);
@@ -73,6 +73,6 @@ public class Sc005TokenBehaviour : MonoBehaviour
     /// </summary>
     private void Start()
     {
-        otherTokens = GameObject.FindObjectsOfType<Sc005TokenBehaviour>();
+        allTokens = GameObject.FindObjectsOfType<Sc005TokenBehaviour>();
     }
 }

@@ -76,8 +76,8 @@ public class Sc008Game001: ISceneEventHandler, IActionParametered {
 		}
 		else
 		{
-			var dataNew = (ChatTextData)ChatTextData.NewAsTargetLanguage(currentQuestion, false, ChatTextData.ChatTextHAligh.RIGHT);
-			MainSceneHandler.Instance.Chat.Say(dataNew);
+			var questionLine = (ChatTextData)ChatTextData.NewAsTargetLanguage(currentQuestion, false, ChatTextData.ChatTextHAligh.RIGHT);
+			MainSceneHandler.Instance.Chat.Say(questionLine);
 		}
 
         if (null != onFinish)

@@ -87,10 +87,10 @@ public class Sc009TokenBehaviour : MonoBehaviour, Sc009ITokenEventListener {
 	public void OnDrop( BaseEventData data ) {
 		PointerEventData pData = data as PointerEventData;
 		if ( !Placed && pData != null ) {
-			Vector2 mydistance = new Vector2( CorrectPosition.x, CorrectPosition.y );
-			Vector2 otherdistance = this.transform.position;
-			float argdistance = ( mydistance - otherdistance ).magnitude;
-			if ( argdistance < AllowedDropDiff ) {
+			Vector2 correctPosition = new Vector2( CorrectPosition.x, CorrectPosition.y );
+			Vector2 currentPosition = this.transform.position;
+			float distance = ( correctPosition - currentPosition ).magnitude;
+			if ( distance < AllowedDropDiff ) {
 				RaiseEvent( new Sc009TokeEventData( Sc009TokeEventType.PLACED, this ) );
 
 			}

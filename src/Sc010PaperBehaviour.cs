@@ -33,9 +33,9 @@ public class Sc010PaperBehaviour : MonoBehaviour, IPointerClickHandler, IActionP
 	public void DoIt (object sender, object data, Action<IEnumerable<ActionParametered>, bool> onFinish)
 	{
 		// Unboxing throws unless data is an ACTIONN_KEY.
-		ACTIONN_KEY action_param = (ACTIONN_KEY) data;
+		ACTIONN_KEY action = (ACTIONN_KEY) data;
 
-		switch(action_param)
+		switch(action)
 		{
 			case ACTIONN_KEY.Fall:
 			animator.Play(AnimantionsKeys.paper_falls.ToString(), 0, 0);

@@ -11,7 +11,7 @@ public class Sc013Traveller : MonoBehaviour, IActionParametered {
 
     public List<Sc013TravellerPoint> TravellerPoints;
     public TweenerByDurationMove Mover;
-    private IEnumerator m_travellerPoint;
+    private IEnumerator m_pointEnumerator;
 
     /// <summary>
     /// Rewinds the route and snaps to the first point before walking on.
@@ -19,8 +19,8 @@ public class Sc013Traveller : MonoBehaviour, IActionParametered {
     public void DoIt(object sender, object data, Action<IEnumerable<ActionParametered>, bool> onFinish)
     {
         m_onFinish = onFinish;
-        m_travellerPoint.Reset();
-        if(m_travellerPoint.MoveNext())
+        m_pointEnumerator.Reset();
+        if(m_pointEnumerator.MoveNext())
         {
             this.transform.position = this.CurrentPoint.Target.position;
         }
@@ -35,19 +35,19 @@ public class Sc013Traveller : MonoBehaviour, IActionParametered {
     {
         StopAllCoroutines();
         this.Mover.Stop();
-        while(m_travellerPoint.MoveNext())
+        while(m_pointEnumerator.MoveNext())
         {
         }
         this.DoOnFinish();
     }
 
-    private Sc013TravellerPoint CurrentPoint { get { return (Sc013TravellerPoint)m_travellerPoint.Current; } }
+    private Sc013TravellerPoint CurrentPoint { get { return (Sc013TravellerPoint)m_pointEnumerator.Current; } }
 
     private Action<IEnumerable<ActionParametered>, bool> m_onFinish;
 
     void Awake()
     {
-        this.m_travellerPoint = this.TravellerPoints.GetEnumerator();
+        this.m_pointEnumerator = this.TravellerPoints.GetEnumerator();
         this.Mover.onStateChange += this.OnTweenerStateChange;
     }
 
@@ -63,7 +63,7 @@ public class Sc013Traveller : MonoBehaviour, IActionParametered {
     private IEnumerator DoGoToNext()
     {
         yield return new WaitForSeconds(this.CurrentPoint.DelayOnTarget);
-        if(this.m_travellerPoint.MoveNext())
+        if(this.m_pointEnumerator.MoveNext())
         {
             this.Mover.From = this.transform.position;
             this.Mover.To = this.CurrentPoint.Target.position;

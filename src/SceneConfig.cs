@@ -29,9 +29,9 @@ public class SceneConfig : MonoBehaviour
     private TextLocalizer SLLocalizer1 = new TextLocalizer();
     private TextLocalizer SLLocalizer2 = new TextLocalizer();
     private TextLocalizer SLLocalizer3 = new TextLocalizer();
-    private TextLocalizer TLLanguage1 = new TextLocalizer();
-    private TextLocalizer TLLanguage2 = new TextLocalizer();
-    private TextLocalizer TLLanguage3 = new TextLocalizer();
+    private TextLocalizer TLLocalizer1 = new TextLocalizer();
+    private TextLocalizer TLLocalizer2 = new TextLocalizer();
+    private TextLocalizer TLLocalizer3 = new TextLocalizer();
 
     private Dictionary<BabelConsts.CHARACTERS, SpeakerConfig> CharacterToFace = new Dictionary<BabelConsts.CHARACTERS, SpeakerConfig>();
 
@@ -74,13 +74,13 @@ public class SceneConfig : MonoBehaviour
         if (null != SourceLanguage1) { SLLocalizer1.Load(SourceLanguage1.ToString()); }
         if (null != SourceLanguage2) { SLLocalizer2.Load(SourceLanguage2.ToString()); }
         if (null != SourceLanguage3) { SLLocalizer3.Load(SourceLanguage3.ToString()); }
-        if (null != TargetLanguage1) { TLLanguage1.Load(TargetLanguage1.ToString()); }
-        if (null != TargetLanguage2) { TLLanguage2.Load(TargetLanguage2.ToString()); }
-        if (null != TargetLanguage3) { TLLanguage3.Load(TargetLanguage3.ToString()); }
+        if (null != TargetLanguage1) { TLLocalizer1.Load(TargetLanguage1.ToString()); }
+        if (null != TargetLanguage2) { TLLocalizer2.Load(TargetLanguage2.ToString()); }
+        if (null != TargetLanguage3) { TLLocalizer3.Load(TargetLanguage3.ToString()); }
 
         this.languageToLocalizer = new Dictionary<LanguageLocalizer, TextLocalizer[]>() {
                 { LanguageLocalizer.SourceLanguage, new TextLocalizer[] { this.SLLocalizer1, this.SLLocalizer2, this.SLLocalizer3 } },
-                { LanguageLocalizer.TargetLanguage, new TextLocalizer[] { this.TLLanguage1, this.TLLanguage2, this.TLLanguage3 } }
+                { LanguageLocalizer.TargetLanguage, new TextLocalizer[] { this.TLLocalizer1, this.TLLocalizer2, this.TLLocalizer3 } }
             };
 
 
