@@ -100,7 +100,7 @@ public class BookBehaviour : MonoBehaviour
         }
 
 
-        BookCardData            cardData       = new BookCardData
+        return new BookCardData
         {
             Pronunciation           = data[2],
             Word                    = data[1],
@@ -108,8 +108,6 @@ public class BookBehaviour : MonoBehaviour
             TypesMask               = BookCardTypesHelper.BuildMask(typesCollection),
             UnlockedWhenSetter      = 9 <= data.Length ? data[8] : null
         };
-
-        return cardData;
     }
 
     private BookCardBehaviour BuildCard(BookCardData data)

@@ -169,14 +169,12 @@ public class ChatFrameBehaviour : MonoBehaviour, IActionParametered
 
         if (data is ChatFrameShowParameters)
         {
-            var fsp = (ChatFrameShowParameters)data;
-            Show(fsp);
+            Show((ChatFrameShowParameters)data);
             emit = true;
         }
         else if (data is ChatTextData)
         {
-            var text = (ChatTextData)data;
-            Say(text);
+            Say((ChatTextData)data);
         }
         else
         {
@@ -471,7 +469,6 @@ public class ChatFrameBehaviour : MonoBehaviour, IActionParametered
         // Read before ClearTexts. The Next button shows only if the parameters allow it and no
         // text on the page is interactive.
         var showNextBtn = showParameters.ShowNext;
-        var curAlign = ChatTextData.ChatTextHAligh.LEFT;
 
         ClearTexts();
 
@@ -483,7 +480,6 @@ public class ChatFrameBehaviour : MonoBehaviour, IActionParametered
 			{
                 AddText(ctext);
                 showNextBtn = showNextBtn  &&  !ctext.Interactable;
-                curAlign = ctext.HAlign;
 			}
         }
 

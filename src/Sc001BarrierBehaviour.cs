@@ -23,7 +23,6 @@ public class Sc001BarrierBehaviour :
 
 		// The cast throws if data is not an ACTIONN_KEY.
 		ACTIONN_KEY key = (ACTIONN_KEY)data;
-		Sc001SceneConfig config = (Sc001SceneConfig)MainSceneHandler.Instance.SceneConfig;
 		bool isWaiting = false;
 
 		switch (key)

@@ -33,7 +33,7 @@ public class Sc001BookBehaviour : MonoBehaviour
             this.bookDetail.Show();
         } else {
             must_wait = true;
-            MainSceneHandler.Instance.Chat.Show(new ChatFrameShowParameters((BabelConsts.CHARACTERS?)BabelConsts.CHARACTERS.Jeremy));
+            MainSceneHandler.Instance.Chat.Show(new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy));
             MainSceneHandler.Instance.Chat.Say(ChatTextData.NewAsSourceLanguage("01_REC_053", false));
         }
 

@@ -37,8 +37,7 @@ public class Sc001CutScenes : CutsceneBehaviour
     {
         // Awake must have run first, because before then cutscenesBuilders is null and this line
         // throws.
-        Cutscene cutscene = cutscenesBuilders.ContainsKey(key) ? cutscenesBuilders[key]() : null;
-        return cutscene;
+        return cutscenesBuilders.ContainsKey(key) ? cutscenesBuilders[key]() : null;
     }
     #endregion
     /// <summary>
@@ -80,11 +79,10 @@ public class Sc001CutScenes : CutsceneBehaviour
     /// </summary>
     private Cutscene GetCutscene001_001()
     {
-        Sc001SceneConfig config = (Sc001SceneConfig)(MainSceneHandler.Instance.SceneConfig);
         ChatFrameBehaviour chat = MainSceneHandler.Instance.Chat;
         List<ActionParametered> actions = new List<ActionParametered>()
         {
-            new ActionParametered(Receptionist, ((Sc001SceneConfig)MainSceneHandler.Instance.SceneConfig).Mover, Receptionist),
+            new ActionParametered(Receptionist, MainSceneHandler.Instance.SceneConfig.Mover, Receptionist),
             new ActionParametered(chat, chat, new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, BabelConsts.CHARACTERS.Receptionist, showReputationL:false, showReputationR:false, showNext:true)),
             new ActionParametered(Receptionist, Receptionist, Sc001ReceptionistBehaviour.ACTIONN_KEY.CHAT1),
             new ActionParametered(MainCharacter, MainCharacter, Sc001MainCharacterBehaviour.ACTIONN_KEY.CHAT1),
@@ -141,7 +139,6 @@ public class Sc001CutScenes : CutsceneBehaviour
     /// </summary>
     private Cutscene GetCutscene001_002()
     { 
-        Sc001SceneConfig config = (Sc001SceneConfig)(MainSceneHandler.Instance.SceneConfig);
         ChatFrameBehaviour chat = MainSceneHandler.Instance.Chat;
     List<ActionParametered> actions = new List<ActionParametered>()
     {
@@ -160,7 +157,6 @@ public class Sc001CutScenes : CutsceneBehaviour
     /// </summary>
     private Cutscene GetCutscene001_003()
     {
-        Sc001SceneConfig config = (Sc001SceneConfig)(MainSceneHandler.Instance.SceneConfig);
         ChatFrameBehaviour chat = MainSceneHandler.Instance.Chat;
         List<ActionParametered> actions = new List<ActionParametered>()
         {
@@ -183,7 +179,7 @@ public class Sc001CutScenes : CutsceneBehaviour
 
         return new Cutscene(CUTSCENE_001_004, new ActionParametered[] {
                             new ActionParametered(Book, 
-                                                    ((Sc001SceneConfig)MainSceneHandler.Instance.SceneConfig).Mover, 
+                                                    MainSceneHandler.Instance.SceneConfig.Mover, 
                                                     Book),
                             new ActionParametered(Book, Book, null),
                             new ActionParametered(chat, chat, 
@@ -196,9 +192,7 @@ public class Sc001CutScenes : CutsceneBehaviour
     /// </summary>
     private Cutscene GetCutscene001_005()
     {
-        Sc001SceneConfig config = (Sc001SceneConfig)(MainSceneHandler.Instance.SceneConfig);
         ChatFrameBehaviour chat = MainSceneHandler.Instance.Chat;
-	ChatReputationBehaviour reputation = chat.SpeakerR.Reputation;
         
         return new Cutscene(CUTSCENE_001_005, new ActionParametered[] {
                             new ActionParametered(chat, chat, new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, BabelConsts.CHARACTERS.Receptionist, showReputationL:false, showReputationR:true, showNext:true)),
@@ -228,7 +222,7 @@ public class Sc001CutScenes : CutsceneBehaviour
         
         return new Cutscene(CUTSCENE_001_006, new ActionParametered[] {
                             new ActionParametered(Receptionist, 
-                                                    ((Sc001SceneConfig)MainSceneHandler.Instance.SceneConfig).Mover, 
+                                                    MainSceneHandler.Instance.SceneConfig.Mover, 
                                                     Receptionist),
                              new  ActionParametered(MainSceneHandler.Instance.SceneConfig, 
                                                    MainSceneHandler.Instance.SceneConfig, 
@@ -259,7 +253,7 @@ public class Sc001CutScenes : CutsceneBehaviour
                                                  ),
                             new ActionParametered(Receptionist, Receptionist,
                                                   Sc001ReceptionistBehaviour.ACTIONN_KEY.DISAPPEAR),
-                            new ActionParametered(Barrier, ((Sc001SceneConfig)MainSceneHandler.Instance.SceneConfig).Mover, Barrier),
+                            new ActionParametered(Barrier, MainSceneHandler.Instance.SceneConfig.Mover, Barrier),
                             new ActionParametered(Barrier, Barrier, Sc001BarrierBehaviour.ACTIONN_KEY.DISAPPEAR)
         }, false);
     }
@@ -269,12 +263,10 @@ public class Sc001CutScenes : CutsceneBehaviour
     /// </summary>
     private Cutscene GetCutscene001_008()
     {
-        Sc001SceneConfig config = (Sc001SceneConfig)(MainSceneHandler.Instance.SceneConfig);
-        ChatFrameBehaviour chat = MainSceneHandler.Instance.Chat;
         List<ActionParametered> actions = new List<ActionParametered>
         {
             new ActionParametered(Platform, 
-                                                    ((Sc001SceneConfig)MainSceneHandler.Instance.SceneConfig).Mover, 
+                                                    MainSceneHandler.Instance.SceneConfig.Mover, 
                                                     Platform),
             
             new ActionParametered(Platform, Platform, Sc001PlatformBehaviour.PlatformAction.SHOW),
@@ -314,27 +306,23 @@ public class Sc001CutScenes : CutsceneBehaviour
     /// </summary>
     private Cutscene GetCutscene001_010()
     {
-        ChatFrameBehaviour chat = MainSceneHandler.Instance.Chat;
-            
         return new Cutscene(CUTSCENE_001_010, new ActionParametered[] {
                             new ActionParametered(Barrier, 
-                                                    ((Sc001SceneConfig)MainSceneHandler.Instance.SceneConfig).Mover, 
+                                                    MainSceneHandler.Instance.SceneConfig.Mover, 
                                                     Barrier)
                  });
     }
 
     /// <summary>
-    /// A monologue with no right-hand speaker. Passing a null SpeakerConfig leaves that side empty,
-    /// and the cast picks the matching constructor overload.
+    /// A monologue with no right-hand speaker. Passing a null SpeakerConfig leaves that side empty.
     /// </summary>
     private Cutscene GetCutscene001_011()
     {
-        Sc001SceneConfig config = (Sc001SceneConfig)(MainSceneHandler.Instance.SceneConfig);
         ChatFrameBehaviour chat = MainSceneHandler.Instance.Chat;
             
         List<ActionParametered> actions = new List<ActionParametered>()
         {
-            new ActionParametered(chat, chat, new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, (SpeakerConfig)null, showReputationL:false, showReputationR:false, showNext:true)),
+            new ActionParametered(chat, chat, new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, null, showReputationL:false, showReputationR:false, showNext:true)),
             new ActionParametered(MainCharacter, MainCharacter, Sc001MainCharacterBehaviour.ACTIONN_KEY.CHAT10),
             new ActionParametered(MainCharacter, MainCharacter, Sc001MainCharacterBehaviour.ACTIONN_KEY.CHAT11),
             new ActionParametered(MainCharacter, MainCharacter, Sc001MainCharacterBehaviour.ACTIONN_KEY.CHAT12),

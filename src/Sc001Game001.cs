@@ -40,7 +40,6 @@ public class Sc001Game001 : ISceneEventHandler
     {
         // The text is reloaded on every Play, so replaying the quiz starts from an empty state.
         Load(QuestionAnswer.text);
-        Sc001SceneConfig config = (Sc001SceneConfig)(MainSceneHandler.Instance.SceneConfig);
         MainSceneHandler.Instance.Chat.Show(new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, BabelConsts.CHARACTERS.Onega
                                               , showReputationL:false, showReputationR:false, showNext:true));
 

@@ -27,7 +27,6 @@ public class Sc001Game002 : ISceneEventHandler
     public void Play()
     {
         Load(QuestionAnswer.text);
-        Sc001SceneConfig config = (Sc001SceneConfig)(MainSceneHandler.Instance.SceneConfig);
         MainSceneHandler.Instance.Chat.Show(new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, BabelConsts.CHARACTERS.Onega
                                               , showReputationL:false, showReputationR:false, showNext:true));
         

@@ -46,8 +46,6 @@ public class Sc001Game003 : ISceneEventHandler
     public void Play()
     {
         this.Load(this.QuestionAnswer.text);
-        // The scene config is read and cast here but not used further in this method.
-        Sc001SceneConfig config = (Sc001SceneConfig)MainSceneHandler.Instance.SceneConfig;
         MainSceneHandler.Instance.Chat.Show(new ChatFrameShowParameters(CHARACTERS.Jeremy, CHARACTERS.Receptionist, false, true, true));
         MainSceneHandler.Instance.AddEventHandler(this);
         // The bar starts full; each wrong pick takes 1/AllowedIncorrect from it.

@@ -38,8 +38,7 @@ public class Sc001InputBehaviour : MonoBehaviour {
     }
 
     public void Send(){
-		var state = this.Solution == this.currentString.ToString() ? Sc001PanelStateBehaviour.PanelState.OK : Sc001PanelStateBehaviour.PanelState.WRONG;
-		this.PanelState.State = state;
+		this.PanelState.State = this.Solution == this.currentString.ToString() ? Sc001PanelStateBehaviour.PanelState.OK : Sc001PanelStateBehaviour.PanelState.WRONG;
     }
 
 	private bool EnabledInput{

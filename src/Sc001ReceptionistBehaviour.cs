@@ -65,7 +65,6 @@ public class Sc001ReceptionistBehaviour : MonoBehaviour, ISceneEventHandler, IAc
     public void DoIt(object sender, object data, Action<IEnumerable<ActionParametered>, bool> onFinish)
     {
         ACTIONN_KEY key = (ACTIONN_KEY)((int)data);
-        Sc001SceneConfig sceneConfig = (Sc001SceneConfig)MainSceneHandler.Instance.SceneConfig;
         bool waitForNextEvent = false;
 
         switch (key)

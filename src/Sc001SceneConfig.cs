@@ -78,9 +78,6 @@ public class Sc001SceneConfig : SceneConfig
     {
         ACTIONN_KEY key = (ACTIONN_KEY)((int)data);
 
-        // Always true, so every call reports completion right after Play returns, even for an
-        // unknown key.
-        bool anyActionCall = true;
         switch (key)
         {
             case ACTIONN_KEY.GAME1:
@@ -94,7 +91,8 @@ public class Sc001SceneConfig : SceneConfig
                 break;
         }
 
-        if (anyActionCall && null != onFinish)
+        // Every call reports completion right after Play returns, even for an unknown key.
+        if (null != onFinish)
         {
             onFinish(null, false);
         }

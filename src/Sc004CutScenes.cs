@@ -29,9 +29,8 @@ public class Sc004CutScenes : CutsceneBehaviour
     /// </summary>
     protected override Cutscene BuildCutscene(string key, object data = null)
     {
-        Cutscene cutsceneToReturn = cutscenesBuilders.ContainsKey(key) ?
+        return cutscenesBuilders.ContainsKey(key) ?
             cutscenesBuilders[key]() : null;
-        return cutsceneToReturn;
     }
 
     /// <summary>
@@ -178,7 +177,6 @@ public class Sc004CutScenes : CutsceneBehaviour
     /// </summary>
     private Cutscene GetCutscene006()
     {
-        var scene = (Sc004SceneConfig)MainSceneHandler.Instance.SceneConfig;
         var chat = MainSceneHandler.Instance.Chat;
         List<ActionParametered> actions = new List<ActionParametered>();
         actions.Add(new ActionParametered(chat, chat, new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, BabelConsts.CHARACTERS.Florence, false, false, true)));
@@ -193,7 +191,7 @@ public class Sc004CutScenes : CutsceneBehaviour
         actions.Add(new ActionParametered(Florence, Florence, Sc004FlorenceBehaviour.ACTIONN_KEY.CHAT5));
         // The frame is reopened with the main character alone for the closing line after the other
         // speaker has left.
-        actions.Add(new ActionParametered(chat, chat, new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, (SpeakerConfig)null, false, false, true)));
+        actions.Add(new ActionParametered(chat, chat, new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, null, false, false, true)));
         actions.Add(new ActionParametered(MainCharacter, MainCharacter, Sc004MainCharacterBehaviour.ACTIONN_KEY.CHAT6));
         // The chat frame is hidden before the achievement is set, so the dialogue is off screen
         // when the call is marked done.
@@ -211,10 +209,9 @@ public class Sc004CutScenes : CutsceneBehaviour
     /// </summary>
     private Cutscene GetCutscene007()
     {
-        var scene = (Sc004SceneConfig)MainSceneHandler.Instance.SceneConfig;
         var chat = MainSceneHandler.Instance.Chat;
         List<ActionParametered> actions = new List<ActionParametered>();
-        actions.Add(new ActionParametered(chat, chat, new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, (SpeakerConfig)null, false, false, true)));
+        actions.Add(new ActionParametered(chat, chat, new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, null, false, false, true)));
         actions.Add(new ActionParametered(MainCharacter, MainCharacter, Sc004MainCharacterBehaviour.ACTIONN_KEY.CHAT7));
         actions.Add(new ActionParametered(chat, chat, ChatFrameBehaviour.ACTIONN_KEY.HIDE));
 

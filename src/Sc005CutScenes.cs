@@ -19,9 +19,8 @@ public class Sc005CutScenes : CutsceneBehaviour
     /// </summary>
     protected override Cutscene BuildCutscene(string key, object data = null)
     {
-        Cutscene cutsceneToReturn = cutscenesBuilders.ContainsKey(key) ?
+        return cutscenesBuilders.ContainsKey(key) ?
             cutscenesBuilders[key]() : null;
-        return cutsceneToReturn;
     }
 
     private void Awake()

@@ -16,8 +16,7 @@ public class Sc006CutScenes : CutsceneBehaviour
 	{
 		// An unknown key yields null rather than throwing; the builder runs anew on each call, so
 		// every cutscene gets a fresh action list.
-		Cutscene c = cutscenesBuilders.ContainsKey (key) ? cutscenesBuilders[key] (data) : null;
-		return c;
+		return cutscenesBuilders.ContainsKey (key) ? cutscenesBuilders[key] (data) : null;
 	}
 
 	Sc006SignBehaviour Sign

@@ -12,8 +12,7 @@ public class Sc007CutScenes : CutsceneBehaviour
 	{
 		// An unknown key returns null; builders are registered in Awake, so calls before Awake
 		// fail.
-		Cutscene c = cutscenesBuilders.ContainsKey (key) ? cutscenesBuilders[key] (data) : null;
-		return c;
+		return cutscenesBuilders.ContainsKey (key) ? cutscenesBuilders[key] (data) : null;
 	}
 
 	void Awake ()

@@ -34,8 +34,7 @@ public class Sc008CutScenes : CutsceneBehaviour
 	{
 		// Each call builds a new Cutscene, so builders that append to another builder's list never
 		// change a shared list.
-		Cutscene c = cutscenesBuilders.ContainsKey (key) ? cutscenesBuilders[key] (data) : null;
-		return c;
+		return cutscenesBuilders.ContainsKey (key) ? cutscenesBuilders[key] (data) : null;
 	}
 
 	/// <summary>

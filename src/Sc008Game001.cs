@@ -76,7 +76,7 @@ public class Sc008Game001: ISceneEventHandler, IActionParametered {
 		}
 		else
 		{
-			var questionLine = (ChatTextData)ChatTextData.NewAsTargetLanguage(currentQuestion, false, ChatTextData.ChatTextHAligh.RIGHT);
+			var questionLine = ChatTextData.NewAsTargetLanguage(currentQuestion, false, ChatTextData.ChatTextHAligh.RIGHT);
 			MainSceneHandler.Instance.Chat.Say(questionLine);
 		}
 
@@ -102,10 +102,10 @@ public class Sc008Game001: ISceneEventHandler, IActionParametered {
 	{
 		
 		ICollection<ChatTextData> options = new LinkedList<ChatTextData> ();
-		options.Add((ChatTextData)ChatTextData.NewAsTargetLanguage(currentQuestion, false, ChatTextData.ChatTextHAligh.RIGHT));
+		options.Add(ChatTextData.NewAsTargetLanguage(currentQuestion, false, ChatTextData.ChatTextHAligh.RIGHT));
 		foreach(var answer in answers)
 		{
-			options.Add((ChatTextData)ChatTextData.NewAsTargetLanguage(answer, true, ChatTextData.ChatTextHAligh.LEFT));
+			options.Add(ChatTextData.NewAsTargetLanguage(answer, true, ChatTextData.ChatTextHAligh.LEFT));
 		}
 		MainSceneHandler.Instance.Chat.Say(options);
 	}

@@ -31,8 +31,7 @@ public class Sc008GameChatRobot: ISceneEventHandler {
 	{
 		
 		this.Load(QuestionAnswer.text);
-		var config = (Sc008SceneConfig)MainSceneHandler.Instance.SceneConfig;
-		MainSceneHandler.Instance.Chat.Show(new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, (SpeakerConfig)null, false, false, true));
+		MainSceneHandler.Instance.Chat.Show(new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, null, false, false, true));
 		MainSceneHandler.Instance.AddEventHandler(this);
 		ShowQuestion();
 	}

@@ -24,7 +24,6 @@ public class Sc008GameKick: ISceneEventHandler, IActionParametered {
 	public void Play()
 	{
 		ShowQuestion();
-		var config = (Sc008SceneConfig)MainSceneHandler.Instance.SceneConfig;
 	}
 
 	public void HandleEvent(SceneEvent theEvent)
@@ -50,7 +49,7 @@ public class Sc008GameKick: ISceneEventHandler, IActionParametered {
 		ICollection<ChatTextData> options = new LinkedList<ChatTextData> ();
 		foreach(var answer in answers)
 		{
-			options.Add((ChatTextData)ChatTextData.NewAsSourceLanguage(answer, true, ChatTextData.ChatTextHAligh.LEFT));
+			options.Add(ChatTextData.NewAsSourceLanguage(answer, true, ChatTextData.ChatTextHAligh.LEFT));
 		}
 		MainSceneHandler.Instance.AddEventHandler(this);
 		MainSceneHandler.Instance.Chat.Show(new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, BabelConsts.CHARACTERS.Common, false, false, false));
@@ -59,7 +58,6 @@ public class Sc008GameKick: ISceneEventHandler, IActionParametered {
 	
 	private void DoOnKick(bool isHit)
 	{
-		var data = this;
 		m_isHit = isHit;
 		if (m_isHit)
 		{
@@ -68,7 +66,7 @@ public class Sc008GameKick: ISceneEventHandler, IActionParametered {
 		else
 		{
 			// This object is passed to the cutscene, which calls DoIt to show the choices again.
-			MainSceneHandler.Instance.PlayCutscene ("csc_008_011", data);
+			MainSceneHandler.Instance.PlayCutscene ("csc_008_011", this);
 		}
 	}
 

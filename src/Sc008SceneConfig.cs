@@ -87,8 +87,6 @@ public class Sc008SceneConfig : SceneConfig {
 	/// </summary>
 	protected override void DoItParametered( object sender, object data, System.Action<System.Collections.Generic.IEnumerable<ActionParametered>, bool> onFinish ) {
 		ACTIONN_KEY val = (ACTIONN_KEY) data;
-		// Never set to false, so every key, even an unknown one, finishes immediately.
-		bool finish = true;
 
 		switch ( val ) {
 		case ACTIONN_KEY.GAME1:
@@ -101,7 +99,8 @@ public class Sc008SceneConfig : SceneConfig {
 			GameRobotChat.Play();
 			break;
 		}
-		if(finish && onFinish != null)
+		// Every key, even an unknown one, finishes immediately.
+		if(onFinish != null)
 			onFinish( null, false );
 	}
 	#endregion

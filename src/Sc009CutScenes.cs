@@ -27,8 +27,7 @@ public class Sc009CutScenes : CutsceneBehaviour {
 	/// Unknown keys yield null instead of throwing.
 	/// </summary>
 	override protected Cutscene BuildCutscene( string key, object data = null ) {
-		Cutscene res = cutscenesBuilders.ContainsKey( key ) ? cutscenesBuilders[key]( data ) : null;
-		return res;
+		return cutscenesBuilders.ContainsKey( key ) ? cutscenesBuilders[key]( data ) : null;
 	}
 	#endregion
 	#region privateMethods

@@ -73,8 +73,7 @@ public class Sc010CutScenes : CutsceneBehaviour {
 	#endregion
 	#region publicMethods
 	override protected Cutscene BuildCutscene( string key, object data = null ) {
-		Cutscene res = cutscenesBuilders.ContainsKey( key ) ? cutscenesBuilders[key]( data ) : null;
-		return res;
+		return cutscenesBuilders.ContainsKey( key ) ? cutscenesBuilders[key]( data ) : null;
 	}
 	#endregion
 	#region privateMethods
@@ -117,7 +116,6 @@ public class Sc010CutScenes : CutsceneBehaviour {
 	/// the main character.
 	/// </summary>
 	private Cutscene GetCutscene003( object data ) {
-		Sc010SceneConfig sceneConfig = (Sc010SceneConfig) MainSceneHandler.Instance.SceneConfig;
 		ChatFrameBehaviour chat = MainSceneHandler.Instance.Chat;
 		return new Cutscene( CUTSCENE003, new ActionParametered[]{
 			new ActionParametered( Paper, MainSceneHandler.Instance.SceneConfig.Mover, Paper ),
@@ -127,7 +125,7 @@ public class Sc010CutScenes : CutsceneBehaviour {
 			new ActionParametered( this, MainCharacter, Sc010MainCharacterBehaviour.ACTIONS_KEY.CHAT1 ),
 			new ActionParametered( this, chat, ChatFrameBehaviour.ACTIONN_KEY.HIDE ),
 			new ActionParametered( this, Paper, Sc010PaperBehaviour.ACTIONN_KEY.Fall ),
-			new ActionParametered( this, chat, new ChatFrameShowParameters( BabelConsts.CHARACTERS.Jeremy, (SpeakerConfig) null, false, false, true ) ),
+			new ActionParametered( this, chat, new ChatFrameShowParameters( BabelConsts.CHARACTERS.Jeremy, null, false, false, true ) ),
 			new ActionParametered( this, MainCharacter, Sc010MainCharacterBehaviour.ACTIONS_KEY.CHAT5 ),
 			new ActionParametered( this, chat, ChatFrameBehaviour.ACTIONN_KEY.HIDE )
 		}, true );
@@ -140,28 +138,25 @@ public class Sc010CutScenes : CutsceneBehaviour {
 				
 	}
 	private Cutscene GetCutscene005( object data ) {
-		Sc010SceneConfig sceneConfig = (Sc010SceneConfig) MainSceneHandler.Instance.SceneConfig;
 		ChatFrameBehaviour chat = MainSceneHandler.Instance.Chat;
 		return new Cutscene( CUTSCENE005, new ActionParametered[]{
-			new ActionParametered( chat, chat, new ChatFrameShowParameters( BabelConsts.CHARACTERS.Jeremy, (SpeakerConfig) null, false, false, true ) ),
+			new ActionParametered( chat, chat, new ChatFrameShowParameters( BabelConsts.CHARACTERS.Jeremy, null, false, false, true ) ),
 			new ActionParametered( MainCharacter, MainCharacter, Sc010MainCharacterBehaviour.ACTIONS_KEY.CHAT2 ),
 			new ActionParametered( chat, chat, ChatFrameBehaviour.ACTIONN_KEY.HIDE ),
 		}, true );
 	}
 	private Cutscene GetCutscene006( object data ) {
-		Sc010SceneConfig sceneConfig = (Sc010SceneConfig) MainSceneHandler.Instance.SceneConfig;
 		ChatFrameBehaviour chat = MainSceneHandler.Instance.Chat;
 		return new Cutscene( CUTSCENE006, new ActionParametered[]{
-			new ActionParametered( chat, chat, new ChatFrameShowParameters( BabelConsts.CHARACTERS.Jeremy, (SpeakerConfig) null, false, false, true ) ),
+			new ActionParametered( chat, chat, new ChatFrameShowParameters( BabelConsts.CHARACTERS.Jeremy, null, false, false, true ) ),
 			new ActionParametered( MainCharacter, MainCharacter, Sc010MainCharacterBehaviour.ACTIONS_KEY.CHAT3 ),
 			new ActionParametered( chat, chat, ChatFrameBehaviour.ACTIONN_KEY.HIDE ),
 		}, true );
 	}
 	private Cutscene GetCutscene007( object data ) {
-		Sc010SceneConfig sceneConfig = (Sc010SceneConfig) MainSceneHandler.Instance.SceneConfig;
 		ChatFrameBehaviour chat = MainSceneHandler.Instance.Chat;
 		return new Cutscene( CUTSCENE007, new ActionParametered[]{
-			new ActionParametered( chat, chat, new ChatFrameShowParameters( BabelConsts.CHARACTERS.Jeremy, (SpeakerConfig) null, false, false, true ) ),
+			new ActionParametered( chat, chat, new ChatFrameShowParameters( BabelConsts.CHARACTERS.Jeremy, null, false, false, true ) ),
 			new ActionParametered( MainCharacter, MainCharacter, Sc010MainCharacterBehaviour.ACTIONS_KEY.CHAT4 ),
 			new ActionParametered( chat, chat, ChatFrameBehaviour.ACTIONN_KEY.HIDE ),
 		}, true );

@@ -163,7 +163,6 @@ public class Sc010Game1 : MonoBehaviour, ISceneEventHandler, IActionParametered
     /// </summary>
     void DoOnQuestion()
     {
-        Sc010SceneConfig scene = (Sc010SceneConfig)MainSceneHandler.Instance.SceneConfig;
         MainSceneHandler.Instance.Chat.Show(new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, this.currentInterviwedData.Character));
         MainSceneHandler.Instance.AddEventHandler(this);
         ShowQuestion();

@@ -16,9 +16,7 @@ public class Sc011CutScenes : CutsceneBehaviour
     protected override Cutscene BuildCutscene(string key, object data = null)
     {
         // An unknown key yields null rather than throwing.
-        Cutscene cutScene = cutscenesBuilders.ContainsKey(key) ? cutscenesBuilders[key](data) : null;
-
-        return cutScene;
+        return cutscenesBuilders.ContainsKey(key) ? cutscenesBuilders[key](data) : null;
     }
 
     #endregion
@@ -48,15 +46,13 @@ public class Sc011CutScenes : CutsceneBehaviour
     /// </summary>
     Cutscene GetCutscene001(object data = null)
     {
-        Sc011SceneConfig scene = (Sc011SceneConfig)MainSceneHandler.Instance.SceneConfig;
         ChatFrameBehaviour chat = MainSceneHandler.Instance.Chat;
-        Cutscene cutsceneData01 = new Cutscene(
+        return new Cutscene(
             CUTSCENE001,
             new List<ActionParametered>()
             {
                 new ActionParametered(chat, chat, new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy)),
                 new ActionParametered(MainCharacter, MainCharacter, Sc011MainCharacterBehaviour.ACTIONS_KEY.CHAT1)
             });
-        return cutsceneData01;
     }
 }

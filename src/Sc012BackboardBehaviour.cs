@@ -47,8 +47,7 @@ public class Sc012BackboardBehaviour : MonoBehaviour {
 
 	private void ItemToPointer(PointerEventData pointerData)
 	{
-		Vector3 parsedInWorldPos = pointerData.pressEventCamera.ScreenToWorldPoint (pointerData.position);
-		Vector3 newPos = parsedInWorldPos;
+		Vector3 newPos = pointerData.pressEventCamera.ScreenToWorldPoint (pointerData.position);
 		// Keep the item's own depth; only the pointer's screen x and y are followed.
 		newPos.z = DraggedItem.transform.position.z;
 		DraggedItem.transform.position = newPos;

@@ -19,8 +19,7 @@ public class Sc012CutScenes : CutsceneBehaviour {
 
 	override protected Cutscene BuildCutscene(string key, object data = null){
 		// An unknown key yields null rather than throwing.
-		Cutscene cutscene = cutscenesBuilders.ContainsKey(key)? cutscenesBuilders[key](data) : null;
-		return cutscene;
+		return cutscenesBuilders.ContainsKey(key)? cutscenesBuilders[key](data) : null;
 	}
 
     /// <summary>

@@ -12,8 +12,7 @@ public class Sc013CutScenes : CutsceneBehaviour {
 
     public Sc013Traveller Traveller { get { return ((Sc013SceneConfig)MainSceneHandler.Instance.SceneConfig).Traveller; } }
     protected override Cutscene BuildCutscene(string key, object data = null){
-		Cutscene cutscene = cutscenesBuilders.ContainsKey(key)? cutscenesBuilders[key](data) : null;
-		return cutscene;
+		return cutscenesBuilders.ContainsKey(key)? cutscenesBuilders[key](data) : null;
 	}
 
 	void Awake () {

@@ -27,7 +27,7 @@ public class Sc014BookBehaviour : MonoBehaviour, ISceneEventHandler, IActionPara
         }else
         {
             focusToReceptionist = true;
-            MainSceneHandler.Instance.Chat.Show(new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, (SpeakerConfig)null, false, false, true));
+            MainSceneHandler.Instance.Chat.Show(new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, null, false, false, true));
             MainSceneHandler.Instance.Chat.Say(ChatTextData.NewAsSourceLanguage("01_REC_053", false, ChatTextData.ChatTextHAligh.LEFT));
         }
         // While waiting, the next scene event ends the action and unregisters this handler.

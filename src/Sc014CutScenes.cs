@@ -20,8 +20,7 @@ public class Sc014CutScenes : CutsceneBehaviour {
 	private Dictionary<object, BuildScene> cutscenesBuilders;
 
 	override protected Cutscene BuildCutscene(string key, object data = null){
-		Cutscene cutscene = cutscenesBuilders.ContainsKey(key)? cutscenesBuilders[key]() : null;
-		return cutscene;
+		return cutscenesBuilders.ContainsKey(key)? cutscenesBuilders[key]() : null;
 	}
 
     private Sc014ReceptionistBehaviour Receptionist { get { return ((Sc014SceneConfig)MainSceneHandler.Instance.SceneConfig).Receptionist; } }
@@ -43,7 +42,6 @@ public class Sc014CutScenes : CutsceneBehaviour {
 	}
 
 	private Cutscene GetCutscene001_001(){
-        Sc014SceneConfig sceneConfig = ((Sc014SceneConfig)MainSceneHandler.Instance.SceneConfig);
 		ChatFrameBehaviour chat = MainSceneHandler.Instance.Chat;
 		List<ActionParametered> actionsParametered = new List<ActionParametered>();
 		// Walks the player to the receptionist, opens the chat and then starts the question game.
@@ -54,15 +52,12 @@ public class Sc014CutScenes : CutsceneBehaviour {
 	}
 
 	private Cutscene GetCutscene001_002(){
-        Sc014SceneConfig sceneConfig = ((Sc014SceneConfig)MainSceneHandler.Instance.SceneConfig);
-		ChatFrameBehaviour chat = MainSceneHandler.Instance.Chat;
 		List<ActionParametered> actionsParametered = new List<ActionParametered>();
 		actionsParametered.Add(new ActionParametered(this, MainSceneHandler.Instance.SceneConfig.Mover, this.InitToMover));
         return new Cutscene(Sc014CutScenes.CUTSCENE_001_002, actionsParametered, true);
 	}
 
 	private Cutscene GetCutscene001_003(){
-        Sc014SceneConfig sceneConfig = ((Sc014SceneConfig)MainSceneHandler.Instance.SceneConfig);
 		ChatFrameBehaviour chat = MainSceneHandler.Instance.Chat;
         return new Cutscene(Sc014CutScenes.CUTSCENE_001_003, new ActionParametered[] {
 								new ActionParametered(chat, chat, new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, BabelConsts.CHARACTERS.Onega, false, false, true)),
@@ -93,10 +88,9 @@ public class Sc014CutScenes : CutsceneBehaviour {
 	/// Jeremy speaks three lines alone, the chat closes and the scene config receives 20.
 	/// </summary>
 	private Cutscene GetCutscene001_011(){
-        Sc014SceneConfig sceneConfig = ((Sc014SceneConfig)MainSceneHandler.Instance.SceneConfig);
 		ChatFrameBehaviour chat = MainSceneHandler.Instance.Chat;
         List<ActionParametered> actionsParametered = new List<ActionParametered>();
-        actionsParametered.Add(new ActionParametered(chat, chat, new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, (SpeakerConfig)null, false, false, true)));
+        actionsParametered.Add(new ActionParametered(chat, chat, new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, null, false, false, true)));
         actionsParametered.Add(new ActionParametered(this.MainCharacter, this.MainCharacter, Sc001MainCharacterBehaviour.ACTIONN_KEY.CHAT10));
         actionsParametered.Add(new ActionParametered(this.MainCharacter, this.MainCharacter, Sc001MainCharacterBehaviour.ACTIONN_KEY.CHAT11));
         actionsParametered.Add(new ActionParametered(this.MainCharacter, this.MainCharacter, Sc001MainCharacterBehaviour.ACTIONN_KEY.CHAT12));

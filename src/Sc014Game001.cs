@@ -21,7 +21,6 @@ public class Sc014Game001 : ISceneEventHandler
 	public void Play()
     {
         this.Load(this.QuestionAnswer.text);
-        Sc014SceneConfig sceneConfig = (Sc014SceneConfig) MainSceneHandler.Instance.SceneConfig;
 		MainSceneHandler.Instance.Chat.Show (new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, BabelConsts.CHARACTERS.Receptionist, false, true, true));
 		MainSceneHandler.Instance.AddEventHandler(this);
 		MainSceneHandler.Instance.Chat.SpeakerL.SetExpression(ChatExpressions.Happy);
@@ -34,8 +33,6 @@ public class Sc014Game001 : ISceneEventHandler
 	public void HandleEvent(SceneEvent theEvent){
 		switch (theEvent.Key) {
 		case "_event_chat_text_":
-			ChatTextData chatTextData = theEvent.EventData as ChatTextData;
-			string data = chatTextData != null? chatTextData.Id : null;
             this.DoOnIncorrect();
             this.ShowQuestion();
 			break;

@@ -28,8 +28,7 @@ public class Sc015CutScenes : CutsceneBehaviour {
 	/// unregistered key returns null instead of throwing.
 	/// </summary>
 	protected override Cutscene BuildCutscene (string key, object data = null) {
-		Cutscene cutscene =  cutscenesBuilders.ContainsKey(key) ? cutscenesBuilders[key].Invoke() : null;
-		return cutscene;
+		return cutscenesBuilders.ContainsKey(key) ? cutscenesBuilders[key].Invoke() : null;
 	}
 
 	/// <summary>
@@ -97,7 +96,6 @@ public class Sc015CutScenes : CutsceneBehaviour {
 	/// with GAME1.
 	/// </summary>
 	Cutscene GetCutscene001_001 (){
-		Sc001SceneConfig config = (Sc001SceneConfig) MainSceneHandler.Instance.SceneConfig;
 		ChatFrameBehaviour frame = MainSceneHandler.Instance.Chat;
 		List<ActionParametered> actions =  new List<ActionParametered>{
 			new ActionParametered(Receptionist,MainSceneHandler.Instance.SceneConfig.Mover, Receptionist),
@@ -147,7 +145,6 @@ public class Sc015CutScenes : CutsceneBehaviour {
 	}
 
 	Cutscene GetCutscene001_002 (){
-		Sc001SceneConfig config = (Sc001SceneConfig) MainSceneHandler.Instance.SceneConfig;
 		ChatFrameBehaviour frame = MainSceneHandler.Instance.Chat;
 		return new Cutscene(CUTSCENE_001_002, new List<ActionParametered>{
 			new ActionParametered(frame,frame, new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy,BabelConsts.CHARACTERS.Onega,false)),
@@ -157,7 +154,6 @@ public class Sc015CutScenes : CutsceneBehaviour {
 	}
 
 	Cutscene GetCutscene001_003 (){
-		Sc001SceneConfig config = (Sc001SceneConfig) MainSceneHandler.Instance.SceneConfig;
 		ChatFrameBehaviour frame = MainSceneHandler.Instance.Chat;
 		// The frame is shown before the guide speaks and hidden again as the last step.
 		return new Cutscene(CUTSCENE_001_003, new List<ActionParametered>{
@@ -181,7 +177,6 @@ public class Sc015CutScenes : CutsceneBehaviour {
 	}
 
 	Cutscene GetCutscene001_005 (){
-		Sc001SceneConfig config = (Sc001SceneConfig) MainSceneHandler.Instance.SceneConfig;
 		ChatFrameBehaviour frame = MainSceneHandler.Instance.Chat;
 		return new Cutscene(CUTSCENE_001_005, new List<ActionParametered>{
 			new ActionParametered(frame, frame, new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy,BabelConsts.CHARACTERS.Receptionist, false,true)),
@@ -229,8 +224,6 @@ public class Sc015CutScenes : CutsceneBehaviour {
 	}
 
 	Cutscene GetCutscene001_008 (){
-		Sc001SceneConfig config = (Sc001SceneConfig) MainSceneHandler.Instance.SceneConfig;
-		ChatFrameBehaviour frame = MainSceneHandler.Instance.Chat;
 		List<ActionParametered> actions = new List<ActionParametered>();
 		actions.Add(new ActionParametered(Platform, MainSceneHandler.Instance.SceneConfig.Mover, Platform));
 		actions.Add(new ActionParametered(Platform, Platform, Sc001PlatformBehaviour.PlatformAction.SHOW));
@@ -254,21 +247,18 @@ public class Sc015CutScenes : CutsceneBehaviour {
 	}
 
 	Cutscene GetCutscene001_010 (){
-		ChatFrameBehaviour frame = MainSceneHandler.Instance.Chat;
 		return new Cutscene(CUTSCENE_001_010, new List<ActionParametered>{
 			new ActionParametered(Barrier, MainSceneHandler.Instance.SceneConfig.Mover, Barrier),
 		},true);
 	}
 
 	/// <summary>
-	/// The explicit cast to SpeakerConfig selects the constructor overload that takes a single
-	/// speaker, leaving the second speaker empty.
+	/// A monologue: the null second speaker leaves that side empty.
 	/// </summary>
 	Cutscene GetCutscene001_011 (){
-		Sc001SceneConfig config = (Sc001SceneConfig) MainSceneHandler.Instance.SceneConfig;
 		ChatFrameBehaviour frame = MainSceneHandler.Instance.Chat;
 		List<ActionParametered> actions =  new List<ActionParametered>{
-			new ActionParametered(frame,frame, new ChatFrameShowParameters( BabelConsts.CHARACTERS.Jeremy, (SpeakerConfig)null)),
+			new ActionParametered(frame,frame, new ChatFrameShowParameters( BabelConsts.CHARACTERS.Jeremy, null)),
 			new ActionParametered(MainCharacter, MainCharacter,Sc001MainCharacterBehaviour.ACTIONN_KEY.CHAT10),
 			new ActionParametered(MainCharacter, MainCharacter,Sc001MainCharacterBehaviour.ACTIONN_KEY.CHAT11),
 			new ActionParametered(MainCharacter, MainCharacter,Sc001MainCharacterBehaviour.ACTIONN_KEY.CHAT12),

@@ -21,7 +21,6 @@ public class Sc015EndScreen : MonoBehaviour, IActionParametered
 		// Data must be an ACTIONN_KEY. Any other type throws on the cast.
 		ACTIONN_KEY action = (ACTIONN_KEY)data;
 
-		Sc001SceneConfig sceneConfig = (Sc001SceneConfig)MainSceneHandler.Instance.SceneConfig;
 
 		switch (action)
 		{

@@ -35,8 +35,7 @@ public class Sc016Loader : MonoBehaviour
             float timeFactor = _secondsLoading >= MinSecondsLoading ? 1 : _secondsLoading / MinSecondsLoading;
             float realFactor = null != _async ? _async.progress / MaxLoadingProgress : 0;
             realFactor *= timeFactor;
-            float value = (timeFactor + realFactor)/2;
-            return value;
+            return (timeFactor + realFactor)/2;
         }
     }
 
