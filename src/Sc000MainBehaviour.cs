@@ -16,9 +16,9 @@ public class Sc000MainBehaviour : MonoBehaviour
 
     public void ResumeGame() {
         string nextLevel = null;
-        // Achievement 4 (also granted by GrantMaintenance) decides whether to resume at Level2
+        // SC001_COMPLETE (also granted by GrantMaintenance) decides whether to resume at Level2
         // instead of Level1.
-        if (MainSceneHandler.Instance.AchievementIsDone(4)) {
+        if (MainSceneHandler.Instance.AchievementIsDone((int)BabelConsts.ACHIEVEMENTS.SC001_COMPLETE)) {
             nextLevel = this.Level2;
         } else {
             nextLevel = this.Level1;
@@ -32,7 +32,7 @@ public class Sc000MainBehaviour : MonoBehaviour
     }
 
     public void GrantMaintenance() {
-        MainSceneHandler.Instance.AchievementSetDone(4);
+        MainSceneHandler.Instance.AchievementSetDone((int)BabelConsts.ACHIEVEMENTS.SC001_COMPLETE);
     }
 
     public void GrantBoxes() {

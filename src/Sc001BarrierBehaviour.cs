@@ -74,7 +74,7 @@ public class Sc001BarrierBehaviour :
 	private void Start() {
 		// NOTE: 배경 출력을 위한 StopAction에서, 첫 프레임에 SetActive(false)만으로
 		// 바로 비활성화 되지 않을 때가 있음 ㅡㅡ;
-		if (MainSceneHandler.Instance.AchievementIsDone(3))
+		if (MainSceneHandler.Instance.AchievementIsDone((int)BabelConsts.ACHIEVEMENTS.SC001_GAME3))
 		{
 			gameObject.SetActive(false);
 		}

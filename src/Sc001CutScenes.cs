@@ -151,9 +151,8 @@ public class Sc001CutScenes : CutsceneBehaviour
 }
     
     /// <summary>
-    /// Played by Sc001Game002 on a correct reply. The raw integers passed to SceneConfig here and
-    /// in 007, 009 and 011 are action keys that SceneConfig interprets. Keep them in step with its
-    /// handler.
+    /// Played by Sc001Game002 on a correct reply. The ints passed to SceneConfig here and in 007,
+    /// 009 and 011 are achievement ids, which SceneConfig marks done.
     /// </summary>
     private Cutscene GetCutscene001_003()
     {
@@ -161,7 +160,7 @@ public class Sc001CutScenes : CutsceneBehaviour
         List<ActionParametered> actions = new List<ActionParametered>()
         {
           new ActionParametered(chat, chat, new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, BabelConsts.CHARACTERS.Onega, showReputationL:false, showReputationR:false, showNext:true)),
-          new ActionParametered(MainSceneHandler.Instance.SceneConfig, MainSceneHandler.Instance.SceneConfig, 2),
+          new ActionParametered(MainSceneHandler.Instance.SceneConfig, MainSceneHandler.Instance.SceneConfig, (int)BabelConsts.ACHIEVEMENTS.SC001_INTRO),
 		  new ActionParametered(Guider, Guider, Sc001GuiderBehaviour.ACTIONN_KEY.CHAT28),
           new ActionParametered(chat, chat, ChatFrameBehaviour.ACTIONN_KEY.HIDE),
         };
@@ -240,7 +239,7 @@ public class Sc001CutScenes : CutsceneBehaviour
         return new Cutscene(CUTSCENE_001_007, new ActionParametered[] {
                             new ActionParametered(MainSceneHandler.Instance.SceneConfig, 
                                                     MainSceneHandler.Instance.SceneConfig, 
-                                                    3),
+                                                    (int)BabelConsts.ACHIEVEMENTS.SC001_GAME3),
                             new ActionParametered(chat, chat, 
                                                 ChatFrameBehaviour.ACTIONN_KEY.HIDE),
                             new ActionParametered(MainSceneHandler.Instance.Persistent,
@@ -285,7 +284,7 @@ public class Sc001CutScenes : CutsceneBehaviour
         return new Cutscene(CUTSCENE_001_009, new ActionParametered[] {
                             new ActionParametered(MainSceneHandler.Instance.SceneConfig, 
                                                     MainSceneHandler.Instance.SceneConfig, 
-                                                    4),
+                                                    (int)BabelConsts.ACHIEVEMENTS.SC001_COMPLETE),
                             new ActionParametered(MainSceneHandler.Instance.Persistent,
                                                     MainSceneHandler.Instance.Persistent,
                                                     new PersistentParameters(PersistentParameters.PersistentAction.Remove, BabelConsts.ITEM.TELETRANSPORT_CLUE)
@@ -327,7 +326,7 @@ public class Sc001CutScenes : CutsceneBehaviour
             new ActionParametered(MainCharacter, MainCharacter, Sc001MainCharacterBehaviour.ACTIONN_KEY.CHAT11),
             new ActionParametered(MainCharacter, MainCharacter, Sc001MainCharacterBehaviour.ACTIONN_KEY.CHAT12),
             new ActionParametered(chat, chat, ChatFrameBehaviour.ACTIONN_KEY.HIDE),
-            new ActionParametered(MainSceneHandler.Instance.SceneConfig, MainSceneHandler.Instance.SceneConfig, 20)
+            new ActionParametered(MainSceneHandler.Instance.SceneConfig, MainSceneHandler.Instance.SceneConfig, (int)BabelConsts.ACHIEVEMENTS.SC001_FIRST_RECEPTION)
         };
 
         return new Cutscene(CUTSCENE_001_011, actions);

@@ -51,8 +51,8 @@ public class Sc001ReceptionistBehaviour : MonoBehaviour, ISceneEventHandler, IAc
 
     public void OnPointerClick(PointerEventData eventData)
     {
-        // Which cutscene plays depends on whether achievement 2 is done.
-        if (MainSceneHandler.Instance.AchievementIsDone(2))
+        // Which cutscene plays depends on whether SC001_INTRO is done.
+        if (MainSceneHandler.Instance.AchievementIsDone((int)BabelConsts.ACHIEVEMENTS.SC001_INTRO))
         {
             MainSceneHandler.Instance.PlayCutscene("csc_001_006");
         }
@@ -148,8 +148,8 @@ public class Sc001ReceptionistBehaviour : MonoBehaviour, ISceneEventHandler, IAc
 
     private void Start()
     {
-        // Once achievement 3 is done the receptionist never appears in this scene.
-        isOn = !MainSceneHandler.Instance.AchievementIsDone(3);
+        // Once SC001_GAME3 is done the receptionist never appears in this scene.
+        isOn = !MainSceneHandler.Instance.AchievementIsDone((int)BabelConsts.ACHIEVEMENTS.SC001_GAME3);
         this.gameObject.SetActive(isOn);
     }
 

@@ -100,8 +100,8 @@ public class Sc001SceneConfig : SceneConfig
 
     private void Start()
     {
-        // The intro cutscene plays on each load until achievement 20 is done.
-        if (!MainSceneHandler.Instance.AchievementIsDone(20))
+        // The intro cutscene plays on each load until SC001_FIRST_RECEPTION is done.
+        if (!MainSceneHandler.Instance.AchievementIsDone((int)BabelConsts.ACHIEVEMENTS.SC001_FIRST_RECEPTION))
         {
             MainSceneHandler.Instance.PlayCutscene("csc_001_011");
         }

@@ -124,7 +124,7 @@ public class Sc008CutScenes : CutsceneBehaviour
 			new ActionParametered (this, MainSceneHandler.Instance.SceneConfig.Mover, Pile),
 			new ActionParametered (this, Pile, null),
 			
-			new ActionParametered (this, MainSceneHandler.Instance.SceneConfig, 27),
+			new ActionParametered (this, MainSceneHandler.Instance.SceneConfig, (int)BabelConsts.ACHIEVEMENTS.SC008_PILE_DOWN),
 			
 			new ActionParametered (this, chat, new ChatFrameShowParameters (BabelConsts.CHARACTERS.Jeremy, null, false, false, true)),
 			new ActionParametered (this, MainCharacter, Sc008MainCharacterBehaviour.ACTIONS_KEY.CHAT3),

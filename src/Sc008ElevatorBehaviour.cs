@@ -13,9 +13,9 @@ public class Sc008ElevatorBehaviour : MonoBehaviour,
 	
 	public enum ACTIONS_KEY {OPEN, TO_PUZZLE, CLOSE};
 
-	private const int ACHIEVEMENT_ID_OPEN = 13;
-	private const int ACHIEVEMENT_ID_FIXED = 25;
-	private const int ACHIEVEMENT_ID_FULL = 26;
+	private const int ACHIEVEMENT_ID_OPEN = (int)BabelConsts.ACHIEVEMENTS.SC008_GAME1;
+	private const int ACHIEVEMENT_ID_FIXED = (int)BabelConsts.ACHIEVEMENTS.SC009_PUZZLE_FIXED;
+	private const int ACHIEVEMENT_ID_FULL = (int)BabelConsts.ACHIEVEMENTS.SC008_PUZZLE_SENT;
 	
 	public string PuzzleLevel;
 

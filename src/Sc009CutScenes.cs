@@ -41,12 +41,12 @@ public class Sc009CutScenes : CutsceneBehaviour {
 	}
 
 	/// <summary>
-	/// The second step's null data lets Sc009SceneConfig load the next scene; the first step also
-	/// calls it, with 25, which loads it as well.
+	/// The first step marks the puzzle fixed; the second step's null data lets Sc009SceneConfig load
+	/// the next scene.
 	/// </summary>
 	private Cutscene GetCutscene001( object data ) {
 		return new Cutscene( CUTSCENE001, new ActionParametered[] {
-			new ActionParametered(this, MainSceneHandler.Instance.SceneConfig, 25)
+			new ActionParametered(this, MainSceneHandler.Instance.SceneConfig, (int)BabelConsts.ACHIEVEMENTS.SC009_PUZZLE_FIXED)
 			,new ActionParametered(this, MainSceneHandler.Instance.SceneConfig, null)
 		}, true);
 	}

@@ -9,7 +9,8 @@ public class Sc009SceneConfig : SceneConfig {
 	#endregion
 
 	/// <summary>
-	/// Every action, whatever its data, loads the next scene.
+	/// Every action that reaches it loads the next scene; an int is an achievement and stops in
+	/// SceneConfig.DoIt.
 	/// </summary>
 	protected override void DoItParametered( object sender, object data, System.Action<System.Collections.Generic.IEnumerable<ActionParametered>, bool> onFinish ) {
 		Application.LoadLevel( this.NextScene );

@@ -12,7 +12,7 @@ public class Sc010FalseWall : MonoBehaviour, ISceneEventHandler, IActionParamete
 	/// <summary>
 	/// Achievement id that records the wall as opened across sessions.
 	/// </summary>
-	private const int Achievement = 39;
+	private const int Achievement = (int)BabelConsts.ACHIEVEMENTS.FALSE_WALL_REMOVED;
 	private const BabelConsts.ITEM ExpectedItem = BabelConsts.ITEM.METAL_BAR;
 	#endregion
 	#region enums

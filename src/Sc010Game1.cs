@@ -9,7 +9,7 @@ using UnityEngine;
 /// </summary>
 public class Sc010Game1 : MonoBehaviour, ISceneEventHandler, IActionParametered
 {
-    const int ACHIEVEMENT = 15;
+    const int ACHIEVEMENT = (int)BabelConsts.ACHIEVEMENTS.SC010_GAME1;
 
     /// <summary>
     /// A value of zero or less disables the question limit.

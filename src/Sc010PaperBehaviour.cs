@@ -19,7 +19,7 @@ public class Sc010PaperBehaviour : MonoBehaviour, IPointerClickHandler, IActionP
 
 	public void OnPointerClick (PointerEventData eventData)
 	{
-		if(MainSceneHandler.Instance.AchievementIsDone(11))
+		if(MainSceneHandler.Instance.AchievementIsDone((int)BabelConsts.ACHIEVEMENTS.MEETING_PAPER_FELL))
 		{
 			MainSceneHandler.Instance.PlayCutscene("csc_010_004");
 		}
@@ -39,13 +39,13 @@ public class Sc010PaperBehaviour : MonoBehaviour, IPointerClickHandler, IActionP
 		{
 			case ACTIONN_KEY.Fall:
 			animator.Play(AnimantionsKeys.paper_falls.ToString(), 0, 0);
-			MainSceneHandler.Instance.AchievementSetDone(11);
+			MainSceneHandler.Instance.AchievementSetDone((int)BabelConsts.ACHIEVEMENTS.MEETING_PAPER_FELL);
 			break;
 
 			case ACTIONN_KEY.Pick:
 			gameObject.SetActive(false);
 			MainSceneHandler.Instance.Persistent.Add(BabelConsts.ITEM.PAPER_WET);
-			MainSceneHandler.Instance.AchievementSetDone(12);
+			MainSceneHandler.Instance.AchievementSetDone((int)BabelConsts.ACHIEVEMENTS.MEETING_PAPER_PICKED);
 			break;
 		}
 		if (null != onFinish) onFinish(null, false);
@@ -66,11 +66,11 @@ public class Sc010PaperBehaviour : MonoBehaviour, IPointerClickHandler, IActionP
 	{
 		// Picked is checked before fallen, since picking comes after falling and a picked paper
 		// must stay hidden.
-		if(MainSceneHandler.Instance.AchievementIsDone(12))
+		if(MainSceneHandler.Instance.AchievementIsDone((int)BabelConsts.ACHIEVEMENTS.MEETING_PAPER_PICKED))
 		{
 			gameObject.SetActive(false);
 		}
-		else if(MainSceneHandler.Instance.AchievementIsDone(11))
+		else if(MainSceneHandler.Instance.AchievementIsDone((int)BabelConsts.ACHIEVEMENTS.MEETING_PAPER_FELL))
 		{
 			// Jumps straight to the end of the fall, so a reloaded scene shows the paper already
 			// down instead of replaying it.

@@ -23,10 +23,10 @@ public class Sc010SignBehaviour : MonoBehaviour, IActionParametered, IPointerCli
     public void DoIt(object sender, object data, Action<IEnumerable<ActionParametered>, bool> onFinish)
     {
         gameObject.SetActive(false);
-        // The item goes into persistent state and achievement 10 is set, so Start hides the sign
+        // The item goes into persistent state and SIGN_DOOR4 is set, so Start hides the sign
         // on later loads.
         MainSceneHandler.Instance.Persistent.Add(BabelConsts.ITEM.SIGN_DOOR4);
-        MainSceneHandler.Instance.AchievementSetDone(10);
+        MainSceneHandler.Instance.AchievementSetDone((int)BabelConsts.ACHIEVEMENTS.SIGN_DOOR4);
     }
 
     public void StopAction()
@@ -41,7 +41,7 @@ public class Sc010SignBehaviour : MonoBehaviour, IActionParametered, IPointerCli
 
     void Start()
     {
-        if (MainSceneHandler.Instance.AchievementIsDone(10))
+        if (MainSceneHandler.Instance.AchievementIsDone((int)BabelConsts.ACHIEVEMENTS.SIGN_DOOR4))
         {
             gameObject.SetActive(false);
         }

@@ -8,7 +8,7 @@ using UnityEngine;
 /// </summary>
 public class Sc011Puzzle : MonoBehaviour, Sc011ITokenEventListener
 {
-    const int ACHIEVEMENT = 17;
+    const int ACHIEVEMENT = (int)BabelConsts.ACHIEVEMENTS.SC011_DONE;
 
     public BoxCollider2D StartZone;
     public List<GameObject> Boards;
@@ -43,9 +43,9 @@ public class Sc011Puzzle : MonoBehaviour, Sc011ITokenEventListener
 
     void Start()
     {
-        // Achievement 15 comes from the Sc010 interview; without it, the cutscene plays and no
+        // SC010_GAME1 comes from the Sc010 interview; without it, the cutscene plays and no
         // board is set up.
-        if (false == MainSceneHandler.Instance.AchievementIsDone(15))
+        if (false == MainSceneHandler.Instance.AchievementIsDone((int)BabelConsts.ACHIEVEMENTS.SC010_GAME1))
         {
             MainSceneHandler.Instance.PlayCutscene(Sc011CutScenes.CUTSCENE001);
         }
@@ -97,7 +97,7 @@ public class Sc011Puzzle : MonoBehaviour, Sc011ITokenEventListener
     private void NextBoard(bool solved)
     {
         ++boardIndex;
-        // Past the last board, the puzzle counts as solved and achievement 17 is set.
+        // Past the last board, the puzzle counts as solved and SC011_DONE is set.
         if (Boards.Count <= boardIndex)
         {
             MainSceneHandler.Instance.AchievementSetDone(ACHIEVEMENT);

@@ -61,7 +61,7 @@ public class Sc014CutScenes : CutsceneBehaviour {
 		ChatFrameBehaviour chat = MainSceneHandler.Instance.Chat;
         return new Cutscene(Sc014CutScenes.CUTSCENE_001_003, new ActionParametered[] {
 								new ActionParametered(chat, chat, new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy, BabelConsts.CHARACTERS.Onega, false, false, true)),
-								new ActionParametered(MainSceneHandler.Instance.SceneConfig, MainSceneHandler.Instance.SceneConfig, 2),
+								new ActionParametered(MainSceneHandler.Instance.SceneConfig, MainSceneHandler.Instance.SceneConfig, (int)BabelConsts.ACHIEVEMENTS.SC001_INTRO),
 								new ActionParametered(Guider, Guider, Sc001GuiderBehaviour.ACTIONN_KEY.CHAT28),
 								new ActionParametered(chat, chat, ChatFrameBehaviour.ACTIONN_KEY.HIDE)
         					}, true);
@@ -95,7 +95,7 @@ public class Sc014CutScenes : CutsceneBehaviour {
         actionsParametered.Add(new ActionParametered(this.MainCharacter, this.MainCharacter, Sc001MainCharacterBehaviour.ACTIONN_KEY.CHAT11));
         actionsParametered.Add(new ActionParametered(this.MainCharacter, this.MainCharacter, Sc001MainCharacterBehaviour.ACTIONN_KEY.CHAT12));
         actionsParametered.Add(new ActionParametered(chat, chat, ChatFrameBehaviour.ACTIONN_KEY.HIDE));
-        actionsParametered.Add(new ActionParametered(MainSceneHandler.Instance.SceneConfig, MainSceneHandler.Instance.SceneConfig, 20));
+        actionsParametered.Add(new ActionParametered(MainSceneHandler.Instance.SceneConfig, MainSceneHandler.Instance.SceneConfig, (int)BabelConsts.ACHIEVEMENTS.SC001_FIRST_RECEPTION));
 		return new Cutscene(Sc014CutScenes.CUTSCENE_001_011, actionsParametered, true);
 	}
 }

@@ -158,7 +158,7 @@ public class Sc015CutScenes : CutsceneBehaviour {
 		// The frame is shown before the guide speaks and hidden again as the last step.
 		return new Cutscene(CUTSCENE_001_003, new List<ActionParametered>{
 			new ActionParametered(frame,frame, new ChatFrameShowParameters(BabelConsts.CHARACTERS.Jeremy,BabelConsts.CHARACTERS.Onega,false)),
-			new ActionParametered(MainSceneHandler.Instance.SceneConfig, MainSceneHandler.Instance.SceneConfig,2),
+			new ActionParametered(MainSceneHandler.Instance.SceneConfig, MainSceneHandler.Instance.SceneConfig, (int)BabelConsts.ACHIEVEMENTS.SC001_INTRO),
 			new ActionParametered(Guider, Guider,Sc001GuiderBehaviour.ACTIONN_KEY.CHAT28),
 			new ActionParametered(frame, frame,ChatFrameBehaviour.ACTIONN_KEY.HIDE),
 		},true);
@@ -213,7 +213,7 @@ public class Sc015CutScenes : CutsceneBehaviour {
 	Cutscene GetCutscene001_007 (){
 		ChatFrameBehaviour frame = MainSceneHandler.Instance.Chat;
 		return new Cutscene(CUTSCENE_001_007, new List<ActionParametered>{
-			new ActionParametered(MainSceneHandler.Instance.SceneConfig, MainSceneHandler.Instance.SceneConfig, 3),
+			new ActionParametered(MainSceneHandler.Instance.SceneConfig, MainSceneHandler.Instance.SceneConfig, (int)BabelConsts.ACHIEVEMENTS.SC001_GAME3),
 			new ActionParametered(frame, frame, ChatFrameBehaviour.ACTIONN_KEY.HIDE),
 			new ActionParametered(MainSceneHandler.Instance.Persistent, MainSceneHandler.Instance.Persistent, new PersistentParameters(PersistentParameters.PersistentAction.Add, BabelConsts.ITEM.TELETRANSPORT_CLUE_AND_CLIP)),
 			new ActionParametered(MainSceneHandler.Instance.Persistent, MainSceneHandler.Instance.Persistent, new PersistentParameters(PersistentParameters.PersistentAction.Add, BabelConsts.ITEM.INFO_CARD)),
@@ -237,7 +237,7 @@ public class Sc015CutScenes : CutsceneBehaviour {
 	/// </summary>
 	Cutscene GetCutscene001_009 (){
 		return new Cutscene(CUTSCENE_001_009, new List<ActionParametered>{
-			new ActionParametered(MainSceneHandler.Instance.SceneConfig, MainSceneHandler.Instance.SceneConfig, 4),
+			new ActionParametered(MainSceneHandler.Instance.SceneConfig, MainSceneHandler.Instance.SceneConfig, (int)BabelConsts.ACHIEVEMENTS.SC001_COMPLETE),
 			new ActionParametered(MainSceneHandler.Instance.Persistent, MainSceneHandler.Instance.Persistent, new PersistentParameters(PersistentParameters.PersistentAction.Remove, BabelConsts.ITEM.TELETRANSPORT_CLUE)),
 			new ActionWaiter(MainSceneHandler.Instance, 1),
 			new ActionParametered(Platform,Platform, Sc001PlatformBehaviour.PlatformAction.HIDE),
@@ -263,7 +263,7 @@ public class Sc015CutScenes : CutsceneBehaviour {
 			new ActionParametered(MainCharacter, MainCharacter,Sc001MainCharacterBehaviour.ACTIONN_KEY.CHAT11),
 			new ActionParametered(MainCharacter, MainCharacter,Sc001MainCharacterBehaviour.ACTIONN_KEY.CHAT12),
 			new ActionParametered(frame,frame,ChatFrameBehaviour.ACTIONN_KEY.HIDE),
-			new ActionParametered(MainSceneHandler.Instance.SceneConfig, MainSceneHandler.Instance.SceneConfig, 20),
+			new ActionParametered(MainSceneHandler.Instance.SceneConfig, MainSceneHandler.Instance.SceneConfig, (int)BabelConsts.ACHIEVEMENTS.SC001_FIRST_RECEPTION),
 		};
 		return new Cutscene(CUTSCENE_001_011, actions,true);
 	}
