@@ -15,7 +15,7 @@ public class BtnInventoryBehaviour : MonoBehaviour, ISceneEventHandler, IPointer
   {
     switch (theEvent.Key)
     {
-      case "_event_add_item_":
+      case BabelConsts.EVENT_ADD_ITEM:
         // The add-item event carries the boxed ITEM id, and the pop-up animation is queued for it.
         var id = (BabelConsts.ITEM)theEvent.EventData;
         var item = GameConfig.Instance[id];

@@ -221,7 +221,7 @@ public class ChatFrameBehaviour : MonoBehaviour, IActionParametered
         // Past the last page, the reader's request is passed on as a scene event instead of
         // showing anything.
         if (0 == NextTextsData.Count)
-            MainSceneHandler.Instance.RaiseEvent(new SceneEvent("_event_chat_text_", "_event_data_text_next_", this));
+            MainSceneHandler.Instance.RaiseEvent(new SceneEvent(BabelConsts.EVENT_TEXT, BabelConsts.EVENT_DATA_TEXT_NEXT, this));
         else
             SetTexts();
     }

@@ -16,12 +16,12 @@ public class HudDraggedItem : MonoBehaviour, ISceneEventHandler
   {
     switch (theEvent.Key)
     {
-      case "_inventory_item_drag_":
+      case BabelConsts.EVENT_ITEM_DRAG:
         Item = (GameItem) theEvent.EventData;
         Image.sprite = Item.Sprite;
         Root.SetActive(true);
         break;
-      case "_inventory_item_drop_":
+      case BabelConsts.EVENT_ITEM_DROP:
         Root.SetActive(false);
         Item = null;
         break;

@@ -35,7 +35,7 @@ public class HudInventoryItemBehaviour : MonoBehaviour, IPointerClickHandler, ID
     // Clicks that end a drag are ignored.
     if (!eventData.dragging)
     {
-      MainSceneHandler.Instance.RaiseEvent(new SceneEvent("_inventory_item_click_", Item, sender: this));
+      MainSceneHandler.Instance.RaiseEvent(new SceneEvent(BabelConsts.EVENT_ITEM_CLICK, Item, sender: this));
     }
   }
   
@@ -53,7 +53,7 @@ public class HudInventoryItemBehaviour : MonoBehaviour, IPointerClickHandler, ID
       dragAccumulated += eventData.delta;
       if (DraggedPastThreshold)
       {
-        MainSceneHandler.Instance.RaiseEvent(new SceneEvent("_inventory_item_drag_", Item, sender: this));
+        MainSceneHandler.Instance.RaiseEvent(new SceneEvent(BabelConsts.EVENT_ITEM_DRAG, Item, sender: this));
       }
     }
   }
@@ -78,7 +78,7 @@ public class HudInventoryItemBehaviour : MonoBehaviour, IPointerClickHandler, ID
           }
         }
       }
-      MainSceneHandler.Instance.RaiseEvent(new SceneEvent("_inventory_item_drop_", new DropEventParameters(Item, itemDraggedOn), this));
+      MainSceneHandler.Instance.RaiseEvent(new SceneEvent(BabelConsts.EVENT_ITEM_DROP, new DropEventParameters(Item, itemDraggedOn), this));
     }
   }
 

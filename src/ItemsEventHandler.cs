@@ -42,7 +42,7 @@ public class ItemsEventHandler : ISceneEventHandler
 
   public void HandleEvent(SceneEvent theEvent)
   {
-    if ("_inventory_item_click_" == theEvent.Key)
+    if (BabelConsts.EVENT_ITEM_CLICK == theEvent.Key)
     {
       // The click event carries the GameItem as data and the clicked HUD cell as sender; a null
       // item here would throw on item.Id.

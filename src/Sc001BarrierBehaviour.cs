@@ -64,7 +64,7 @@ public class Sc001BarrierBehaviour :
 
 	public void OnPointerClick(PointerEventData eventData)
 	{
-		MainSceneHandler.Instance.PlayCutscene("csc_001_010", null);
+		MainSceneHandler.Instance.PlayCutscene(Sc001CutScenes.CUTSCENE_001_010, null);
 	}
 
 	private void Awake() {

@@ -16,7 +16,7 @@ public class Sc001BookBehaviour : MonoBehaviour
     // Unity Events
 
     public void OnPointerClick(PointerEventData eventData) {
-        MainSceneHandler.Instance.PlayCutscene("csc_001_004");
+        MainSceneHandler.Instance.PlayCutscene(Sc001CutScenes.CUTSCENE_001_004);
     }
 
     // IActionParametered implementation

@@ -51,7 +51,7 @@ public class Sc001Game001 : ISceneEventHandler
 
     public void HandleEvent(SceneEvent theEvent)
     {
-        if ("_event_chat_text_" == theEvent.Key)
+        if (BabelConsts.EVENT_TEXT == theEvent.Key)
         {
             ChatTextData chatTextData = theEvent.EventData as ChatTextData;
             string chatTextId = chatTextData?.Id;

@@ -56,7 +56,7 @@ public class Sc001Game002 : ISceneEventHandler
                 }
             }
         }
-        else if(theEvent.EventData.Equals("_event_data_text_next_"))
+        else if(theEvent.EventData.Equals(BabelConsts.EVENT_DATA_TEXT_NEXT))
         {
             ShowQuestion();
         }

@@ -130,7 +130,7 @@ public class Sc001Game003 : ISceneEventHandler
         {
             MainSceneHandler.Instance.RemoveEventHandler(this);
 
-            MainSceneHandler.Instance.PlayCutscene("csc_001_007", null);
+            MainSceneHandler.Instance.PlayCutscene(Sc001CutScenes.CUTSCENE_001_007, null);
         }
         else
         {
@@ -149,7 +149,7 @@ public class Sc001Game003 : ISceneEventHandler
         if (0f >= newProgress)
         {
             MainSceneHandler.Instance.RemoveEventHandler(this);
-            MainSceneHandler.Instance.PlayCutscene("csc_001_005", null);
+            MainSceneHandler.Instance.PlayCutscene(Sc001CutScenes.CUTSCENE_001_005, null);
         }
         else
         {

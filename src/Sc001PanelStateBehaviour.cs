@@ -40,7 +40,7 @@ public class Sc001PanelStateBehaviour : MonoBehaviour
             if (state == PanelState.OK)
             {
                 // Runs every time OK is assigned, so setting OK twice plays the cutscene twice.
-                MainSceneHandler.Instance.PlayCutscene("csc_001_009");
+                MainSceneHandler.Instance.PlayCutscene(Sc001CutScenes.CUTSCENE_001_009);
             }
         }
     }

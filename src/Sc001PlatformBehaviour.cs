@@ -20,7 +20,7 @@ public class Sc001PlatformBehaviour : MonoBehaviour, IActionParametered, IPointe
 
     public void OnPointerClick(PointerEventData eventData)
     {
-        MainSceneHandler.Instance.PlayCutscene("csc_001_008");
+        MainSceneHandler.Instance.PlayCutscene(Sc001CutScenes.CUTSCENE_001_008);
     }
 
     public void DoIt(object sender, object data, Action<IEnumerable<ActionParametered>, bool> onFinish)

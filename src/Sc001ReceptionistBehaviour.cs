@@ -54,11 +54,11 @@ public class Sc001ReceptionistBehaviour : MonoBehaviour, ISceneEventHandler, IAc
         // Which cutscene plays depends on whether SC001_INTRO is done.
         if (MainSceneHandler.Instance.AchievementIsDone((int)BabelConsts.ACHIEVEMENTS.SC001_INTRO))
         {
-            MainSceneHandler.Instance.PlayCutscene("csc_001_006");
+            MainSceneHandler.Instance.PlayCutscene(Sc001CutScenes.CUTSCENE_001_006);
         }
         else
         {
-            MainSceneHandler.Instance.PlayCutscene("csc_001_001");
+            MainSceneHandler.Instance.PlayCutscene(Sc001CutScenes.CUTSCENE_001_001);
         }
     }
 
@@ -131,7 +131,7 @@ public class Sc001ReceptionistBehaviour : MonoBehaviour, ISceneEventHandler, IAc
                 MainSceneHandler.Instance.RemoveEventHandler(this);
                 onFinish(null, false);
             }
-            else if ("_event_data_text_next_" == theKey)
+            else if (BabelConsts.EVENT_DATA_TEXT_NEXT == theKey)
             {
                 MainSceneHandler.Instance.RemoveEventHandler(this);
                 onFinish(null, false);

@@ -103,7 +103,7 @@ public class Sc001SceneConfig : SceneConfig
         // The intro cutscene plays on each load until SC001_FIRST_RECEPTION is done.
         if (!MainSceneHandler.Instance.AchievementIsDone((int)BabelConsts.ACHIEVEMENTS.SC001_FIRST_RECEPTION))
         {
-            MainSceneHandler.Instance.PlayCutscene("csc_001_011");
+            MainSceneHandler.Instance.PlayCutscene(Sc001CutScenes.CUTSCENE_001_011);
         }
     }
 }

@@ -20,7 +20,7 @@ public class Sc002PlatformBehaviour : MonoBehaviour, IActionParametered, IPointe
 
     public void OnPointerClick(PointerEventData eventData)
     {
-        MainSceneHandler.Instance.PlayCutscene("csc_002_001");
+        MainSceneHandler.Instance.PlayCutscene(Sc002CutScenes.CUTSCENE_002_001);
     }
 
     public void DoIt(object sender, object data, Action<IEnumerable<ActionParametered>, bool> onFinish)

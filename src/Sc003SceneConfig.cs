@@ -16,7 +16,7 @@ public class Sc003TestDrop : MonoBehaviour, ISceneEventHandler
     {
         switch (theEvent.Key)
         {
-            case "_inventory_item_drop_":
+            case BabelConsts.EVENT_ITEM_DROP:
                 {
                     // The cast needs drop events to carry DropEventParameters.
                     DropEventParameters dropParameters = (DropEventParameters)theEvent.EventData;

@@ -78,7 +78,7 @@ public class Sc004DrawerBackBehaviour : MonoBehaviour, ISceneEventHandler, IActi
     {
         switch (theEvent.Key)
         {
-            case "_inventory_achievement_":
+            case EVENT_ACHIEVEMENT:
                 if (DoneDrawer1 && DoneDrawer2)
                 {
                     MainSceneHandler.Instance.RemoveEventHandler(this);

@@ -86,7 +86,7 @@ public class Sc004FlorenceBehaviour : MonoBehaviour, ISceneEventHandler, IAction
     public void HandleEvent(SceneEvent sceneEvent)
     {
         string text = sceneEvent.EventData as string;
-        if (text != null && "_event_data_text_next_" == text)
+        if (text != null && BabelConsts.EVENT_DATA_TEXT_NEXT == text)
         {
             MainSceneHandler.Instance.RemoveEventHandler(this);
             onFinish(null, false);

@@ -43,7 +43,7 @@ public class Sc004SceneConfig : SceneConfig
         if (!FirstCallDone && ShouldReceiveFirstCall)
         {
             MainSceneHandler.Instance.RaiseEvent(
-                new SceneEvent("_event_call_in_", new CallData()
+                new SceneEvent(EVENT_CALL_IN, new CallData()
                 {
                     CallerImage = GameConfig.Instance.FindFace(CHARACTERS.Onega).CallFace,
                     Cutscene = Sc004CutScenes.CUTSCENE006

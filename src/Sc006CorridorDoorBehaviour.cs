@@ -30,7 +30,7 @@ public class Sc006CorridorDoorBehaviour : MonoBehaviour, IActionParametered
     /// </summary>
     public void OnClick(BaseEventData eventData)
     {
-        MainSceneHandler.Instance.PlayCutscene("csc_006_001", this);
+        MainSceneHandler.Instance.PlayCutscene(Sc006CutScenes.CUTSCENE001, this);
     }
 
     /// <summary>

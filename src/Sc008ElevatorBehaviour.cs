@@ -50,7 +50,7 @@ public class Sc008ElevatorBehaviour : MonoBehaviour,
 		// Clicks while shut are ignored.
 		if(isOpen){
 			MainSceneHandler.Instance.PlayCutscene(
-				"csc_008_001",
+				Sc008CutScenes.CUTSCENE001,
 				null
 			);
 		}		
@@ -90,7 +90,7 @@ public class Sc008ElevatorBehaviour : MonoBehaviour,
 	
 	public void HandleEvent(SceneEvent theEvent)
 	{
-		if("event_animation_finish" == theEvent.Key){
+		if(AnimationEventsBehaviour.EVENT_ANIMATION_FINISH == theEvent.Key){
 			string animationName = theEvent.EventData as string;
 			if(!string.IsNullOrEmpty(animationName) && 
 				animationName == ANIMATION_OPEN &&
@@ -98,7 +98,7 @@ public class Sc008ElevatorBehaviour : MonoBehaviour,
 				onFinish(null, false);
 			}
 		}else if(
-			"_inventory_item_drop_" == theEvent.Key
+			BabelConsts.EVENT_ITEM_DROP == theEvent.Key
 		){
 			
 			// Throws if a drop event carries anything else.
@@ -110,7 +110,7 @@ public class Sc008ElevatorBehaviour : MonoBehaviour,
 			
 			if(hasDropPuzzleOnElevator){
 				MainSceneHandler.Instance.PlayCutscene(
-					"csc_008_010", null);
+					Sc008CutScenes.CUTSCENE010, null);
 			}
 		}
 	}

@@ -60,7 +60,7 @@ public class Sc008Game001: ISceneEventHandler, IActionParametered {
 				}
 			}
 		}
-		else if(theEvent.EventData.Equals ("_event_data_text_next_"))
+		else if(theEvent.EventData.Equals (EVENT_DATA_TEXT_NEXT))
 		{
 			this.ShowQuestion();
 		}
@@ -115,7 +115,7 @@ public class Sc008Game001: ISceneEventHandler, IActionParametered {
 		MainSceneHandler.Instance.AchievementSetDone(AchievementsConst.SC_008_GAME_001_DONE);
 		MainSceneHandler.Instance.RemoveEventHandler(this);
 		MainSceneHandler.Instance.Chat.Hide();
-		MainSceneHandler.Instance.PlayCutscene("csc_008_005");
+		MainSceneHandler.Instance.PlayCutscene(Sc008CutScenes.CUTSCENE005);
 	}
 	
 	private void DoOnIncorrect(string response)
@@ -123,7 +123,7 @@ public class Sc008Game001: ISceneEventHandler, IActionParametered {
 		// The wrong answer's own question becomes the next prompt, so the player is asked to
 		// translate what they just picked.
 		currentQuestion = responseToQuestion [response];
-		MainSceneHandler.Instance.PlayCutscene("csc_008_007", ReputationBar.SetProgressAction(ReputationBar.Progress - 0.3f));
+		MainSceneHandler.Instance.PlayCutscene(Sc008CutScenes.CUTSCENE007, ReputationBar.SetProgressAction(ReputationBar.Progress - 0.3f));
 	}
 	
 	private void EndIncorrect()

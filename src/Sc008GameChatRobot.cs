@@ -57,7 +57,7 @@ public class Sc008GameChatRobot: ISceneEventHandler {
 				}
 			}
 		}
-		else if(theEvent.EventData.Equals ("_event_data_text_next_"))
+		else if(theEvent.EventData.Equals (BabelConsts.EVENT_DATA_TEXT_NEXT))
 		{
 			this.ShowQuestion();
 		}
@@ -97,7 +97,7 @@ public class Sc008GameChatRobot: ISceneEventHandler {
 	{
 		MainSceneHandler.Instance.Chat.Hide();
 		MainSceneHandler.Instance.RemoveEventHandler(this);
-		MainSceneHandler.Instance.PlayCutscene ("csc_008_018");
+		MainSceneHandler.Instance.PlayCutscene (Sc008CutScenes.CUTSCENE018);
 	}
 
 	public void Load(string data)

@@ -66,13 +66,13 @@ public class Sc008GameKick: ISceneEventHandler, IActionParametered {
 		else
 		{
 			// This object is passed to the cutscene, which calls DoIt to show the choices again.
-			MainSceneHandler.Instance.PlayCutscene ("csc_008_011", this);
+			MainSceneHandler.Instance.PlayCutscene (Sc008CutScenes.CUTSCENE011, this);
 		}
 	}
 
 	private void DoCompletedGame()
 	{
-		MainSceneHandler.Instance.PlayCutscene("csc_008_012");
+		MainSceneHandler.Instance.PlayCutscene(Sc008CutScenes.CUTSCENE012);
 	}
 
 	public void DoIt (object sender, object data, Action<IEnumerable<ActionParametered>, bool> onFinish)

@@ -132,12 +132,12 @@ public class Sc008MainCharacterBehaviour: MonoBehaviour, ISceneEventHandler, IAc
 		var remove = false;
 		switch (sceneEvent.Key)
 		{
-		case "_event_chat_text_":
+		case BabelConsts.EVENT_TEXT:
 			// For chat lines the handler stays registered after the chat event; only the kick's
 			// own animation end removes it.
 			remove = false;
 			break;
-		case "event_animation_finish":
+		case AnimationEventsBehaviour.EVENT_ANIMATION_FINISH:
 			remove = ANIM_KICK.Equals(sceneEvent.EventData);
 			if (!remove)
 			{

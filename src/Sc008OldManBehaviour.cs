@@ -17,11 +17,11 @@ public class Sc008OldManBehaviour: MonoBehaviour, ISceneEventHandler, IActionPar
 	{
 		if (MainSceneHandler.Instance.AchievementIsDone(AchievementsConst.SC_008_GAME_001_DONE))
 		{
-			MainSceneHandler.Instance.PlayCutscene("csc_008_005");
+			MainSceneHandler.Instance.PlayCutscene(Sc008CutScenes.CUTSCENE005);
 		}
 		else
 		{
-			MainSceneHandler.Instance.PlayCutscene("csc_008_004");
+			MainSceneHandler.Instance.PlayCutscene(Sc008CutScenes.CUTSCENE004);
 		}
 	}
 
@@ -64,7 +64,7 @@ public class Sc008OldManBehaviour: MonoBehaviour, ISceneEventHandler, IActionPar
 		{
 			switch(eventData)
 			{
-			case "_event_data_text_next_":
+			case BabelConsts.EVENT_DATA_TEXT_NEXT:
 				MainSceneHandler.Instance.RemoveEventHandler(this);
 				onFinish(null, false);
 				break;
@@ -82,7 +82,7 @@ public class Sc008OldManBehaviour: MonoBehaviour, ISceneEventHandler, IActionPar
 		}
 		else
 		{
-			MainSceneHandler.Instance.PlayCutscene("csc_008_004");
+			MainSceneHandler.Instance.PlayCutscene(Sc008CutScenes.CUTSCENE004);
 		}
 	}
 

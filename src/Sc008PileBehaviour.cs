@@ -57,27 +57,27 @@ public class Sc008PileBehaviour: MonoBehaviour, ISceneEventHandler, IActionParam
 		// picks the cutscene.
 		if (IsRobotCompleted)
 		{
-			cutsceneId = "csc_008_019";
+			cutsceneId = Sc008CutScenes.CUTSCENE019;
 		}
 		else if(IsRobotSecondKicked)
 		{
-			cutsceneId = "csc_008_017";
+			cutsceneId = Sc008CutScenes.CUTSCENE017;
 		}
 		else if(IsRobotFirstChatDone)
 		{
-			cutsceneId = "csc_008_016";
+			cutsceneId = Sc008CutScenes.CUTSCENE016;
 		}
 		else if(IsRobotKicked)
 		{
-			cutsceneId = "csc_008_015";
+			cutsceneId = Sc008CutScenes.CUTSCENE015;
 		}
 		else if(IsPileDown)
 		{
-			cutsceneId = "csc_008_013";
+			cutsceneId = Sc008CutScenes.CUTSCENE013;
 		}
 		else
 		{
-			cutsceneId = "csc_008_002";
+			cutsceneId = Sc008CutScenes.CUTSCENE002;
 		}
 
 		MainSceneHandler.Instance.PlayCutscene (cutsceneId);
@@ -97,7 +97,7 @@ public class Sc008PileBehaviour: MonoBehaviour, ISceneEventHandler, IActionParam
 
 	public void HandleEvent (SceneEvent theEvent)
 	{
-		if ("event_animation_finish" == theEvent.Key)
+		if (AnimationEventsBehaviour.EVENT_ANIMATION_FINISH == theEvent.Key)
 		{
 			var theAnim = theEvent.EventData as string;
 			if (!string.IsNullOrEmpty (theAnim) && theAnim == ANIM_PILE_DOWN)

@@ -111,7 +111,7 @@ public class Sc008SceneConfig : SceneConfig {
 	/// </summary>
 	private void Start() {
 		if( !Elevator.IsPuzzleSent && Elevator.IsPuzzleCompleted && !PuzzleOwned ){
-			MainSceneHandler.Instance.PlayCutscene( "csc_008_008", null );
+			MainSceneHandler.Instance.PlayCutscene( Sc008CutScenes.CUTSCENE008, null );
 		}
 	}
 	#endregion

@@ -34,9 +34,9 @@ public class Sc010FalseWall : MonoBehaviour, ISceneEventHandler, IActionParamete
 	/// Reacts only to inventory drops of the metal bar; other items are ignored.
 	/// </summary>
 	public void HandleEvent( SceneEvent theEvent ) {
-		if ( "_inventory_item_drop_".Equals( theEvent.Key ) ) {
+		if ( BabelConsts.EVENT_ITEM_DROP.Equals( theEvent.Key ) ) {
 			DropEventParameters eventPars = (DropEventParameters) theEvent.EventData;
-			if ( eventPars.ItemDropped.Id == BabelConsts.ITEM.METAL_BAR ) {
+			if ( eventPars.ItemDropped.Id == ExpectedItem ) {
 				MainSceneHandler.Instance.PlayCutscene( Sc010CutScenes.CUTSCENE009, FalseWallAction.Dropped );
 			}
 		}

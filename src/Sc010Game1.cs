@@ -107,7 +107,7 @@ public class Sc010Game1 : MonoBehaviour, ISceneEventHandler, IActionParametered
                 }
             }
         }
-        else if (theEvent.EventData.Equals("_event_data_text_next_"))
+        else if (theEvent.EventData.Equals(BabelConsts.EVENT_DATA_TEXT_NEXT))
         {
             // After a reply has been read, either the next round of questions is shown or the game
             // ends.

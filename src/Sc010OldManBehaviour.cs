@@ -53,7 +53,7 @@ public class Sc010OldManBehaviour : MonoBehaviour, ISceneEventHandler, IActionPa
     public void HandleEvent(SceneEvent theEvent)
     {
         // Only the chat text event ends the line, unlike the main character who ends on any event.
-        if ("_event_chat_text_".Equals(theEvent.Key))
+        if (BabelConsts.EVENT_TEXT.Equals(theEvent.Key))
         {
             MainSceneHandler.Instance.RemoveEventHandler(this);
 

@@ -21,11 +21,11 @@ public class Sc010PaperBehaviour : MonoBehaviour, IPointerClickHandler, IActionP
 	{
 		if(MainSceneHandler.Instance.AchievementIsDone((int)BabelConsts.ACHIEVEMENTS.MEETING_PAPER_FELL))
 		{
-			MainSceneHandler.Instance.PlayCutscene("csc_010_004");
+			MainSceneHandler.Instance.PlayCutscene(Sc010CutScenes.CUTSCENE004);
 		}
 		else
 		{
-			MainSceneHandler.Instance.PlayCutscene("csc_010_003");
+			MainSceneHandler.Instance.PlayCutscene(Sc010CutScenes.CUTSCENE003);
 		}
 		
 	}

@@ -101,7 +101,7 @@ public class Sc012RobotBehaviour : MonoBehaviour, ISceneEventHandler, IActionPar
 	public void HandleEvent (SceneEvent theEvent)
 	{
 		switch (theEvent.Key) {
-		case "_event_chat_text_":
+		case BabelConsts.EVENT_TEXT:
 			// Serve completes only when the chat text event carries the serve animation name.
 			if (ANIMATION_SERVE.Equals (theEvent.EventData)) {
 				DoOnFinish ();

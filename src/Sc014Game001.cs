@@ -32,7 +32,7 @@ public class Sc014Game001 : ISceneEventHandler
 	/// </summary>
 	public void HandleEvent(SceneEvent theEvent){
 		switch (theEvent.Key) {
-		case "_event_chat_text_":
+		case BabelConsts.EVENT_TEXT:
             this.DoOnIncorrect();
             this.ShowQuestion();
 			break;

@@ -36,7 +36,7 @@ public class Sc014ReceptionistBehaviour : MonoBehaviour, ISceneEventHandler, IPo
 	}
 
 	public void OnPointerClick(PointerEventData eventData) {	
-		MainSceneHandler.Instance.PlayCutscene("csc_001_001");
+		MainSceneHandler.Instance.PlayCutscene(Sc014CutScenes.CUTSCENE_001_001);
 	}
 
 	public void HandleEvent(SceneEvent sceneEvent) {
@@ -49,7 +49,7 @@ public class Sc014ReceptionistBehaviour : MonoBehaviour, ISceneEventHandler, IPo
 				// onFinish is only assigned elsewhere. If it was never set, this call throws.
 				onFinish(null, false);
 			}
-			else if("_event_data_text_next_" == ev){
+			else if(BabelConsts.EVENT_DATA_TEXT_NEXT == ev){
 				onFinish(null, false);
 			}
 		}

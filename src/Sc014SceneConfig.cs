@@ -47,6 +47,6 @@ public class Sc014SceneConfig : SceneConfig {
 	// Use this for initialization
 	void Start () {
 		// The intro cutscene starts as soon as the scene config starts.
-		MainSceneHandler.Instance.PlayCutscene("csc_001_002");
+		MainSceneHandler.Instance.PlayCutscene(Sc014CutScenes.CUTSCENE_001_002);
 	}
 }
