@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 
 /// <summary>
 /// Line of chat text plus its optional pronunciation line, the key it was localized from, whether
@@ -11,10 +10,10 @@ public class ChatTextData
 
   public ChatTextData(
     string text,
-    [Optional, DefaultParameterValue(null)] string pinyin,
-    [Optional, DefaultParameterValue(null)] string id,
-    [Optional, DefaultParameterValue(false)] bool interactable,
-    [Optional, DefaultParameterValue(ChatTextHAligh.LEFT)] ChatTextHAligh hAlign)
+    string pinyin = null,
+    string id = null,
+    bool interactable = false,
+    ChatTextHAligh hAlign = ChatTextHAligh.LEFT)
   {
     Text = text;
     Pinyin = pinyin;
@@ -57,7 +56,7 @@ public class ChatTextData
   /// The number indexes BabelConsts.Text to get the localization key; an out-of-range number throws
   /// before any lookup.
   /// </summary>
-  public static ChatTextData NewAsSourceLanguage(int textNumber, [Optional, DefaultParameterValue(false)] bool interactable, [Optional, DefaultParameterValue(ChatTextHAligh.LEFT)] ChatTextHAligh hAlign)
+  public static ChatTextData NewAsSourceLanguage(int textNumber, bool interactable = false, ChatTextHAligh hAlign = ChatTextHAligh.LEFT)
   {
     return NewAsSourceLanguage(
       BabelConsts.Text[textNumber],
@@ -65,7 +64,7 @@ public class ChatTextData
       hAlign);
   }
 
-  public static ChatTextData NewAsTargetLanguage(int textNumber, [Optional, DefaultParameterValue(false)] bool interactable, [Optional, DefaultParameterValue(ChatTextHAligh.LEFT)] ChatTextHAligh hAlign)
+  public static ChatTextData NewAsTargetLanguage(int textNumber, bool interactable = false, ChatTextHAligh hAlign = ChatTextHAligh.LEFT)
   {
     return NewAsTargetLanguage(
       BabelConsts.Text[textNumber],
@@ -77,7 +76,7 @@ public class ChatTextData
   /// Localizer 0 supplies the displayed text and localizer 1 the pronunciation line for the source
   /// language.
   /// </summary>
-  public static ChatTextData NewAsSourceLanguage(string id, [Optional, DefaultParameterValue(false)] bool interactable, [Optional, DefaultParameterValue(ChatTextHAligh.LEFT)] ChatTextHAligh hAlign)
+  public static ChatTextData NewAsSourceLanguage(string id, bool interactable = false, ChatTextHAligh hAlign = ChatTextHAligh.LEFT)
   {
     var textLocalizer = MainSceneHandler.Instance.SceneConfig.GetLocalizer(SceneConfig.LanguageLocalizer.SourceLanguage, 0);
     var pinyinLocalizer = MainSceneHandler.Instance.SceneConfig.GetLocalizer(SceneConfig.LanguageLocalizer.SourceLanguage, 1);
@@ -85,7 +84,7 @@ public class ChatTextData
     return New(id, interactable, hAlign, textLocalizer, pinyinLocalizer);
   }
 
-  public static ChatTextData NewAsTargetLanguage(string id, [Optional, DefaultParameterValue(false)] bool interactable, [Optional, DefaultParameterValue(ChatTextHAligh.LEFT)] ChatTextHAligh hAlign)
+  public static ChatTextData NewAsTargetLanguage(string id, bool interactable = false, ChatTextHAligh hAlign = ChatTextHAligh.LEFT)
   {
     var textLocalizer = MainSceneHandler.Instance.SceneConfig.GetLocalizer(SceneConfig.LanguageLocalizer.TargetLanguage, 0);
     var pinyinLocalizer = MainSceneHandler.Instance.SceneConfig.GetLocalizer(SceneConfig.LanguageLocalizer.TargetLanguage, 1);

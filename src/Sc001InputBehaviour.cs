@@ -43,7 +43,7 @@ public class Sc001InputBehaviour : MonoBehaviour {
 
 	private bool EnabledInput{
 		get{
-			return !(Sc001PanelStateBehaviour.PanelState.OK == this.PanelState.State);
+			return Sc001PanelStateBehaviour.PanelState.OK != this.PanelState.State;
 		}
 	}
 	/// <summary>

@@ -33,7 +33,7 @@ public class Sc004Drawer01Behaviour : MonoBehaviour, IActionParametered, IPointe
     {
         this.gameObject.SetActive(false);
         MainSceneHandler.Instance.Persistent.Add(BabelConsts.ITEM.PAPER_DRAWER01);
-        MainSceneHandler.Instance.SceneAchievementSetDone((Int32)BabelConsts.ACHIEVEMENTS.INVENTORY_ITEM_5);
+        MainSceneHandler.Instance.SceneAchievementSetDone((int)BabelConsts.ACHIEVEMENTS.INVENTORY_ITEM_5);
 
     }
 

@@ -33,7 +33,7 @@ public class Sc004Drawer02Behaviour : MonoBehaviour, IActionParametered, IPointe
     {
         this.gameObject.SetActive(false);
         MainSceneHandler.Instance.Persistent.Add(BabelConsts.ITEM.SANDWICH_TASTELESS);
-        MainSceneHandler.Instance.SceneAchievementSetDone((Int32)BabelConsts.ACHIEVEMENTS.INVENTORY_ITEM_6);
+        MainSceneHandler.Instance.SceneAchievementSetDone((int)BabelConsts.ACHIEVEMENTS.INVENTORY_ITEM_6);
     }
 
     public void StopAction()

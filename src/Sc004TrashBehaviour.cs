@@ -27,7 +27,7 @@ public class Sc004TrashBehaviour : MonoBehaviour, IActionParametered, IPointerCl
     {
         Gown.SetActive(false);
         MainSceneHandler.Instance.Persistent.Add(ITEM.MEDICAL_ROBE);
-        MainSceneHandler.Instance.SceneAchievementSetDone((Int32)ACHIEVEMENTS.INVENTORY_ITEM_8);
+        MainSceneHandler.Instance.SceneAchievementSetDone((int)ACHIEVEMENTS.INVENTORY_ITEM_8);
     }
 
     public void StopAction()

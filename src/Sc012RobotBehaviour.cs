@@ -133,11 +133,9 @@ public class Sc012RobotBehaviour : MonoBehaviour, ISceneEventHandler, IActionPar
 
 	private bool DoOnDeliveryWrong()
     {
-		bool gameOver;
-		string cutscene;
 		this.Fails = this.Fails + 1;
-        gameOver = this.Fails >= this.MaxFails;
-		cutscene = gameOver ? Sc012CutScenes.CUTSCENE003 : Sc012CutScenes.CUTSCENE004;
+        bool gameOver = this.Fails >= this.MaxFails;
+		string cutscene = gameOver ? Sc012CutScenes.CUTSCENE003 : Sc012CutScenes.CUTSCENE004;
         MainSceneHandler.Instance.PlayCutscene(cutscene, gameOver);
 		return gameOver;
 	}

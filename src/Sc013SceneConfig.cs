@@ -7,7 +7,7 @@ public class Sc013SceneConfig : SceneConfig {
 	/// <summary>
 	/// Plays the journey as soon as the scene starts.
 	/// </summary>
-	private new void Start(){
+	private void Start(){
         MainSceneHandler.Instance.PlayCutscene(Sc013CutScenes.CUTSCENE001, null);
 	}
 }
