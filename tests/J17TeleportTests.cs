@@ -67,7 +67,7 @@ public class J17TeleportTests : GameTest
         Assert.Equal(code, Code);
         Assert.Equal(expected, input.PanelState.State);
         Assert.Equal(Sc002PanelStateBehaviour.PanelState.OK == expected ? Color.green : Color.red, PanelColor);
-        // Sc002CutScenes lacks the success cutscene the panel asks for (known, left as it is).
+        // Sc002CutScenes has no success cutscene for the panel, so the request is only logged.
         Assert.Equal(Sc002PanelStateBehaviour.PanelState.OK == expected, Logs.Contains("CutsceneNode not found: csc_001_009"));
     }
 }

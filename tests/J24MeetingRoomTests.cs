@@ -85,7 +85,7 @@ public class J24MeetingRoomTests : GameTest
     public void TheMetalBarOpensTheFalseWall()
     {
         LoadRoom();
-        // Nothing in src/ gives the bar yet (a known gap).
+        // No scene here gives the bar, so the test hands it over.
         Handler.Persistent.Add(BabelConsts.ITEM.METAL_BAR);
         Frames();
         DropItem(BabelConsts.ITEM.METAL_BAR, config.FalsWall.transform.position);
