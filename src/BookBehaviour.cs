@@ -37,8 +37,8 @@ public class BookBehaviour : MonoBehaviour
     {
         // Config rows end with either LF or CRLF; a lone CR is not treated as a line break, so it
         // stays in the last field of the row. The line breaks at the end of the text make no row.
-        string[]                lines = Regex.Split(CardsConfig.text.TrimEnd('\r', '\n'), @"\n|\r\n");
-        IEnumerator             lineEnumerator           = lines.GetEnumerator();
+        string[]                lines          = Regex.Split(CardsConfig.text.TrimEnd('\r', '\n'), @"\n|\r\n");
+        IEnumerator             lineEnumerator = lines.GetEnumerator();
 
         // The first row is a header, and its type columns decide which enum each later cell
         // belongs to. An empty config yields no cards.
